@@ -334,6 +334,7 @@ public class BackgroundScroll : MonoBehaviour
 		// parallax.
 		trsUpperTemp.Translate(UpperScrollSpeed * fSpeed,Space.Self);
         trsMiddleTemp.Translate(MiddleScrollSpeed * fSpeed, Space.Self);
+        mCloudMove.MoveCloud(fSpeed);
 
         if (!Singleton<SkillManager>.Instance.bBooster)
         {

@@ -341,6 +341,7 @@ public class GameManager : MonoBehaviour
         BridgeSystemScript.Reset();
         AniObjectScript.Reset();
         RelaySystemScript.Reset();
+        Singleton<ShadowManager>.Instance.ShaodwActionReset();
 
         fGuagePlayTime = GameDefines.fMaxPlayTime;
         fFeverTime = 3f + Singleton<SkillManager>.Instance.fAddFeverTime;
@@ -1027,6 +1028,8 @@ public class GameManager : MonoBehaviour
         Singleton<GameData>.Instance.g_mapCharacterInfo[ChoiseCharacterId].nAcquireTotalCont += Singleton<GameData>.Instance.nMonScore;
         Singleton<UserData>.Instance.g_UserCharacterInfo[ChoiseCharacterId].nGrow = Singleton<GameData>.Instance.g_mapCharacterInfo[ChoiseCharacterId].nAcquireTotalCont;
 
+
+        Singleton<ShadowManager>.Instance.ShadowRecordProc(Singleton<GameData>.Instance.nScore, Singleton<GameData>.Instance.fInGamePlayTime);
 
         // 리뷰 팝업 체크
         if (!Singleton<UserData>.Instance.bReviewWrite)

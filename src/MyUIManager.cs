@@ -1870,7 +1870,7 @@ public class MyUIManager : Singleton<MyUIManager>
     /// </summary>
     private bool IsCanPurchaseCharacter()
     {
-        for (GameData.CHAR_ID i = GameData.CHAR_ID.GIRL; i < GameData.CHAR_ID.MAX; i++)
+        for (GameData.CHAR_ID i = GameData.CHAR_ID.GIRL; i < GameData.CHAR_ID.END; i++)
         {
             if (Singleton<GameData>.Instance.g_mapCharacterInfo[i].bAcquire == false)
             {
@@ -2475,7 +2475,7 @@ public class MyUIManager : Singleton<MyUIManager>
     {
         Singleton<UserData>.Instance.g_UserDataInfo = data.userDataInfo;
 
-        for (GameData.CHAR_ID i = GameData.CHAR_ID.GIRL; i < GameData.CHAR_ID.MAX; i++)
+        for (GameData.CHAR_ID i = GameData.CHAR_ID.GIRL; i < GameData.CHAR_ID.END; i++)
         {
             // Saves that lack newer characters get default entries, so later lookups by character
             // ID do not fail.

@@ -169,7 +169,7 @@ public class UserData: Singleton<UserData> {
 		
 			// This fills every id from GIRL up to but not including NOCHARACTER, which relies on
 			// the ids being contiguous.
-			for (GameData.CHAR_ID i = GameData.CHAR_ID.GIRL; i< GameData.CHAR_ID.NOCHARACTER; ++i) 
+			for (GameData.CHAR_ID i = GameData.CHAR_ID.GIRL; i< GameData.CHAR_ID.END; ++i) 
 			{
 				if (!g_UserCharacterInfo.ContainsKey (i)) {
 
@@ -188,7 +188,7 @@ public class UserData: Singleton<UserData> {
 
 		// This fills ids missing from a saved dictionary. The new entries are not written back
 		// here.
-		for (GameData.CHAR_ID i = GameData.CHAR_ID.GIRL; i< GameData.CHAR_ID.NOCHARACTER; ++i) 
+		for (GameData.CHAR_ID i = GameData.CHAR_ID.GIRL; i< GameData.CHAR_ID.END; ++i) 
 		{
 			if (!g_UserCharacterInfo.ContainsKey (i)) {
 

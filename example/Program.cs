@@ -72,6 +72,7 @@ namespace Example
 				Out.Write(string.Format(CultureInfo.InvariantCulture, "  score {0}  coins {1:0.#}  best {2}", Singleton<GameData>.Instance.nScore,
 					Singleton<UserData>.Instance.g_UserDataInfo.nCoinCount, Singleton<UserData>.Instance.g_UserDataInfo.nUserBestScore));
 			Out.WriteLine();
+			if (scene == "Scene_Game" && Singleton<GameData>.Instance.bGameStart) Out.WriteLine("ahead: " + Ahead());
 			GameObject root = GameObject.Find("UI Root");
 			if (root == null) return;
 			for (int i = 0; i < root.transform.childCount; i++)
@@ -82,6 +83,23 @@ namespace Example
 				Describe(panel.transform, sw);
 				if (sw.ToString().Length > 0) Out.Write("[" + panel.name + "]\n" + sw);
 			}
+		}
+
+		/// <summary>The next tiles as the player sees them: the clip on the tile's wall, or "-" for open bridge.</summary>
+		static string Ahead()
+		{
+			GameObject gm = GameObject.Find("GameMgr");
+			int pos = (int)typeof(GameManager).GetField("nBridgeIndexPos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(gm.GetComponent<GameManager>());
+			BridgePlacementSystem bps = GameObject.Find("BridgeSystem").GetComponent<BridgePlacementSystem>();
+			var parts = new System.Collections.Generic.List<string>();
+			for (int k = 1; k <= 6; k++)
+			{
+				int i = (pos + k) % 90;
+				Transform wall = bps.BunchObjects[i / 30].Bridge[i % 30].transform.GetChild(0);
+				tk2dSpriteAnimator a = wall.GetComponent<tk2dSpriteAnimator>();
+				parts.Add(wall.gameObject.activeSelf && a.CurrentClip != null ? a.CurrentClip.name : "-");
+			}
+			return string.Join(" ", parts);
 		}
 
 		static void Describe(Transform t, TextWriter w)

@@ -260,6 +260,8 @@ namespace Example
 			// The UI.
 			foreach (string n in new[] { "CharacterMenuPanel", "GameUIPanel", "GameOverPanel", "SettingPanel", "PausePanel", "ExitPanle", "CrossExit", "OpeningPanel", "uiLock", "uiTutorialBG", "RemoveAdsPanel", "RewardPanel", "DataPanel", "BuyExpPanel", "LockPopupPanel", "LvPopupPanel", "ReviewPopup", "RevivalObject", "AdsMoviePanle" })
 				made[n] = Kit(n, UIRoot.transform);
+			made["uiTutorialBG"].transform.parent = made["GameUIPanel"].transform;
+			made["uiLock"].transform.parent = made["CharacterMenuPanel"].transform;
 			made["AttackParent"] = Make("AttackParent", made["GameUIPanel"].transform);
 			made["MoveParent"] = Make("MoveParent", made["GameUIPanel"].transform);
 			GameObject ui = Make("MyUIManager", UIRoot.transform);

@@ -69,7 +69,7 @@ public abstract class UITweener : MonoBehaviour
 	public float duration = 1f;
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	float factor, delayLeft;
-	bool started;
+	bool begun;
 
 	public float tweenFactor { get { return factor; } }
 
@@ -82,7 +82,7 @@ public abstract class UITweener : MonoBehaviour
 
 	public void ResetToBeginning()
 	{
-		started = false;
+		begun = false;
 		factor = 0f;
 		OnUpdate(0f);
 	}
@@ -90,14 +90,14 @@ public abstract class UITweener : MonoBehaviour
 	/// <summary>NGUI tweens ignore the time scale by default: they run on real frame time.</summary>
 	void Update()
 	{
-		if (!started) { started = true; delayLeft = delay; }
+		if (!begun) { begun = true; delayLeft = delay; }
 		if (delayLeft > 0f) { delayLeft -= Engine.FrameStep; return; }
 		factor = duration <= 0f ? 1f : factor + Engine.FrameStep / duration;
 		if (factor < 1f) { OnUpdate(factor); return; }
 		factor = 1f;
 		OnUpdate(1f);
 		enabled = false;
-		started = false;
+		begun = false;
 		factor = 0f;
 		foreach (EventDelegate d in new List<EventDelegate>(onFinished)) d.Execute();
 	}

@@ -84,13 +84,13 @@ namespace Example
 		/// the field. A field whose type is one of the game's scene components gets the scene's one. parentOf places
 		/// objects under the panel that holds them.
 		/// </summary>
-		static object Fill(object target, Transform parent, Func<string, Transform> parentOf)
+		static object Fill(object target, Transform parent, Func<string, Transform> parentOf, string scope = "")
 		{
 			foreach (FieldInfo f in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
 				if (f.GetValue(target) is UnityEngine.Object o && o != null) continue;
 				Type t = f.FieldType;
-				Transform under = parentOf(f.Name) ?? parent;
+				Transform under = parentOf(scope + "." + f.Name) ?? parentOf(f.Name) ?? parent;
 				object value = null;
 				if (t == typeof(GameObject)) value = made[f.Name] = Kit(f.Name, under);
 				else if (t == typeof(Transform)) value = Make(f.Name, under).transform;
@@ -102,6 +102,7 @@ namespace Example
 						GameObject go = Make(f.Name, under);
 						value = go.AddComponent(t);
 						if (value is UIWidget) With<TweenColor>(go).enabled = false;
+						if (value is tk2dSpriteAnimator animator) { With<tk2dSprite>(go); animator.Library = Clips(); }
 						made[f.Name] = go;
 					}
 				}
@@ -109,7 +110,7 @@ namespace Example
 				{
 					GameObject box = Make(f.Name, under);
 					made[f.Name] = box;
-					value = Fill(f.GetValue(target) ?? Activator.CreateInstance(t), box.transform, parentOf);
+					value = Fill(f.GetValue(target) ?? Activator.CreateInstance(t), box.transform, parentOf, f.Name);
 				}
 				if (value != null) f.SetValue(target, value);
 			}
@@ -142,6 +143,7 @@ namespace Example
 			{ "BonusNumber", "AdsMoviePanle" }, { "BonusCoinNumber", "RewardPanel" }, { "BonusExpNumber", "RewardPanel" }, { "BounusExpObj", "RewardPanel" },
 			{ "BonusRevivalSpr", "RewardPanel" }, { "VideBouns", "AdsMoviePanle" }, { "FreeBouns", "AdsMoviePanle" },
 			{ "RemoveAdsLowPanel", "RemoveAdsPanel" }, { "RemoveAdsHighPanel", "RemoveAdsPanel" }, { "YesNoButton", "ReviewPopup" }, { "ExitOK", "ReviewPopup" }, { "ReviewInfo", "ReviewPopup" },
+			{ "CharacterBuyMoney", "CharacterBuyBtn" }, { "CharacterLockBuyMoney", "CharacterLockBuyBtn" }, { "MainMenuInfo.LvNumber", "CharValue" }, { "MainMenuInfo.ExpNumber", "CharValue" },
 			{ "sprPopupIcon", "objPopup" }, { "txtPopupInfo", "objPopup" },
 		};
 
@@ -288,6 +290,7 @@ namespace Example
 			uim.AdsMovieUI.RewardPanel = made["RewardPanel"];
 			uim.AdsMovieUI.AdsMoviePanle = made["AdsMoviePanle"];
 			uim.MainMenuInfo.BuyExpPanel = made["BuyExpPanel"];
+			uim.MainMenuInfo.CharValue = made["CharValue"] = Kit("CharValue", made["CharacterMenuPanel"].transform);
 			uim.PopupUI.LockPopupPanel = made["LockPopupPanel"];
 			uim.PopupUI.LvPopupPanel = made["LvPopupPanel"];
 			uim.GameOverButtons.ReviewPopup = made["ReviewPopup"];
@@ -295,6 +298,7 @@ namespace Example
 			uim.InGameUI.LvAddGuage = new GameObject[6];
 			for (int i = 0; i < 6; i++) uim.InGameUI.LvAddGuage[i] = Kit("LvAddGuage" + i, made["GameUIPanel"].transform);
 			Fill(uim, ui.transform, PlaceOf);
+			uim.MainMenuInfo.ComingSoon.text = "Coming soon";
 			uim.InGameUI.RevivalObject = made["RevivalObject"];
 
 			GameObject skills = GameObject.Find("SkillManager");

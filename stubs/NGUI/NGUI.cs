@@ -20,7 +20,9 @@ public class UILabel : UIWidget
 
 public class UIBasicSprite : UIWidget
 {
-	public float fillAmount = 1f;
+	float fill = 1f;
+	/// <summary>Clamped to 0..1, as NGUI does.</summary>
+	public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 }
 
 public class UISprite : UIBasicSprite
@@ -32,7 +34,9 @@ public class UIWidgetContainer : MonoBehaviour { }
 
 public class UIProgressBar : UIWidgetContainer
 {
-	public float value;
+	float current;
+	/// <summary>Clamped to 0..1, as NGUI does.</summary>
+	public float value { get { return current; } set { current = Mathf.Clamp01(value); } }
 }
 
 public class UISlider : UIProgressBar { }

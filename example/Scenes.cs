@@ -195,9 +195,9 @@ namespace Example
 				With<Rigidbody>(wall);
 				Kit("Target", tile.transform);
 				GameObject effect = Make("Effect", tile.transform);
-				With<EffectCtr>(effect);
-				With<ParticleRenderer>(effect);
-				With<ParticleEmitter>(effect);
+				EffectCtr ctr = With<EffectCtr>(effect);
+				ctr.pr = With<ParticleRenderer>(effect);
+				ctr.pe = With<ParticleEmitter>(effect);
 				bps.BunchObjects[i] = new BridgePlacementSystem.BunchBridgesObject { Prefab = tile, Count = 30 };
 			}
 			With<TargetFloorTweenColor>(Make("TargetFloor")).targetSpriteRenderer = With<tk2dSprite>(Kit("TargetFloorSprite", null));

@@ -65,9 +65,18 @@ public class Play : IDisposable
 		return s.Substring(i + 7).Split(' ', '\n')[0];
 	}
 
+	/// <summary>Waits out a banner, taps the fever prompt, and keeps under fever's touch limit, as a player does.</summary>
+	void Ready()
+	{
+		for (int i = 0; i < 100 && Data.bTouchStop && !Data.bGameFiled && !UI.InGameUI.FeverTap.activeInHierarchy; i++) Do("wait 0.1");
+		if (UI.InGameUI.FeverTap.activeInHierarchy) Do("tap FeverBG");
+		if (Data.bFeverMode) Do("wait 0.05");
+	}
+
 	/// <summary>A correct step: attack a monster, move on anything else.</summary>
 	public void Step()
 	{
+		Ready();
 		string next = Next();
 		bool attack = next != "-" && next != "CoinRot";
 		bool left = attack != Data.bSwitchBtn;
@@ -77,6 +86,7 @@ public class Play : IDisposable
 	/// <summary>A wrong step: move into a monster, or attack an open tile.</summary>
 	public void Miss()
 	{
+		Ready();
 		string next = Next();
 		bool attack = next == "-" || next == "CoinRot";
 		bool left = attack != Data.bSwitchBtn;

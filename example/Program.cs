@@ -47,6 +47,8 @@ namespace Example
 		{
 			GameObject go = GameObject.Find(name);
 			if (go == null) { Out.WriteLine("nothing to tap named " + name + " on screen"); return; }
+			Collider touch = go.GetComponent<Collider>();
+			if (touch != null && !touch.enabled) { Out.WriteLine(name + " takes no touch now"); return; }
 			UIEventListener l = go.GetComponent<UIEventListener>();
 			if (l != null && l.onClick != null) l.onClick(go);
 			else if (Scenes.Buttons.TryGetValue(name, out var h)) Engine.CallByName(h.Key, h.Value);

@@ -57,11 +57,21 @@ public class Play : IDisposable
 		Do("tap StartBtn", "wait 0.5", "tap uiTutorialBG");
 	}
 
+	/// <summary>Gives the player a character and picks it on the menu with the arrows.</summary>
+	public void Choose(GameData.CHAR_ID id)
+	{
+		User.g_UserCharacterInfo[id].bAcquire = true;
+		Data.g_mapCharacterInfo[id].bAcquire = true;
+		while (Data.SelectCharacter != id)
+			if (Do(Data.SelectCharacter < id ? "tap CharArrowDownButton" : "tap CharArrowUpButton").Length > 0) throw new InvalidOperationException("not on the menu");
+	}
+
 	/// <summary>The clip on the next tile's wall, or "-" for open bridge, as the screen shows it.</summary>
 	public string Next()
 	{
 		string s = Screen();
 		int i = s.IndexOf("ahead: ");
+		if (i < 0) throw new InvalidOperationException("no run on screen:\n" + s);
 		return s.Substring(i + 7).Split(' ', '\n')[0];
 	}
 

@@ -363,13 +363,15 @@ namespace Example
 			Button(Kit("PauseCancelBtn", made["PausePanel"].transform), uim, "onPauseCancel");
 			Button(uim.InGameUI.LeftTouch, uim, "onLeftButton");
 			Button(uim.InGameUI.RightTouch, uim, "onRightButton");
+			AdmobManager admob = GameObject.Find("GPGS").GetComponent<AdmobManager>();
+			Button(uim.MainMenuInfo.MovieAds, admob, "ShowRewardVideoAD");
+			Button(uim.AdsMovieUI.WatchingButton, admob, "ShowRewardVideoAD");
 			Button(skillIcon.objIcon, skillIcon, "onSkillUIIconClick");
 			Button(Kit("SkillPopupCancel", skillIcon.objPopup.transform), skillIcon, "onSkillUICancelClick");
 
 			// Popups and overlays start hidden, as saved in the scene.
 			foreach (string n in new[] { "PausePanel", "ExitPanle", "CrossExit", "uiLock", "RemoveAdsPanel", "RewardPanel", "DataPanel", "BuyExpPanel", "LockPopupPanel", "LvPopupPanel", "ReviewPopup", "RevivalObject", "SettingPanel", "objPopup", "GameOverPanel", "GameUIPanel", "OpeningPanel", "uiTutorialBG" })
 				made[n].SetActive(false);
-			tutorial.SetActive(false);
 			gm.FeverStartBG.SetActive(false);
 			gm.FeverStartObj.SetActive(false);
 			foreach (GameObject b in new[] { gm.mEventModeObj.RevivalStartBG, gm.mEventModeObj.RevivalStartObj, gm.mEventModeObj.RelayStartBG, gm.mEventModeObj.RelayStartObj, gm.ShareArrow, gm.NewBestScore })

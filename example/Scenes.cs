@@ -200,7 +200,8 @@ namespace Example
 				ctr.pe = With<ParticleEmitter>(effect);
 				bps.BunchObjects[i] = new BridgePlacementSystem.BunchBridgesObject { Prefab = tile, Count = 30 };
 			}
-			With<TargetFloorTweenColor>(Make("TargetFloor")).targetSpriteRenderer = With<tk2dSprite>(Kit("TargetFloorSprite", null));
+			GameObject floor = Kit("TargetFloor", null);
+			With<TargetFloorTweenColor>(floor).targetSpriteRenderer = floor.GetComponent<tk2dSprite>();
 
 			GameObject background = Make("Background");
 			BackgroundScroll bg = With<BackgroundScroll>(background);
@@ -219,6 +220,8 @@ namespace Example
 			}
 			clouds.CloudBGArray = new[] { Kit("Cloud0", background.transform), Kit("Cloud1", background.transform) };
 			clouds.CloudBGArray[1].transform.localPosition = new Vector3(12.8f, 0f, 0f);
+			bg.UpperParent = made["UpperParent"]; bg.MiddleParent = made["MiddleParent"]; bg.LowerParent = made["LowerParent"];
+			bg.UpperBG = made["UpperBG"]; bg.MiddleBG = made["MiddleBG"]; bg.LowerBG = made["LowerBG"];
 			Fill(bg, background.transform, f => null);
 			Fill(statics, background.transform, f => null);
 

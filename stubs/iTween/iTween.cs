@@ -37,7 +37,6 @@ public class iTween : MonoBehaviour
 
 	static void Launch(GameObject target, string kind, Hashtable args)
 	{
-		foreach (iTween old in target.GetComponents<iTween>()) if (old.kind == kind) Destroy(old);
 		iTween t = target.AddComponent<iTween>();
 		t.kind = kind;
 		t.args = args;
@@ -47,6 +46,15 @@ public class iTween : MonoBehaviour
 		t.pingPong = "pingPong".Equals(args["looptype"]);
 		t.isLocal = args.ContainsKey("islocal") && (bool)args["islocal"];
 	}
+
+	/// <summary>As iTween's conflict check: a new tween replaces the older one of its kind when it starts.</summary>
+	void Start()
+	{
+		foreach (iTween old in gameObject.GetComponents<iTween>()) if (old != this && old.kind == kind && old.order < order) Destroy(old);
+	}
+
+	static int counter;
+	readonly int order = ++counter;
 
 	Vector3 Current() { return kind == "rotate" ? transform.localRotation.eulerAngles : isLocal ? transform.localPosition : transform.position; }
 

@@ -1,0 +1,57 @@
+using System.Collections;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The ghost runner and the scene's motion around a run.</summary>
+public class WorldTests
+{
+	[Fact]
+	public void TheGhostRunsRecordsTheRunAndIsResetForTheNext()
+	{
+		using (var play = new Play())
+		{
+			ShadowManager ghost = Singleton<ShadowManager>.Instance;
+			float start = ghost.transform.position.x;
+			play.StartRun();
+			play.Do("wait 1");
+			Assert.True(ghost.transform.position.x > start);
+			play.Miss();
+			play.Do("wait 3");
+			var records = (IList)typeof(ShadowManager).GetField("mUserScoreRecord", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ghost);
+			Assert.Single(records);
+			play.Do("tap CharShowBtn");
+			Assert.Equal(start, ghost.transform.position.x, 3);
+		}
+	}
+
+	[Fact]
+	public void TheSceneMovesWithTheRun()
+	{
+		using (var play = new Play())
+		{
+			Camera mini = Play.Manager.mEventModeObj.MiniMapCam.GetComponent<Camera>();
+			Assert.NotEqual(new Rect(0, 0, 1, 1), mini.rect);
+			tk2dSprite floor = GameObject.Find("TargetFloor").GetComponent<TargetFloorTweenColor>().targetSpriteRenderer;
+			Color c = floor.color;
+			play.Do("wait 0.5");
+			Assert.NotEqual(c.r, floor.color.r);
+
+			GameObject cloud = GameObject.Find("Cloud0"), upper = GameObject.Find("UpperParent");
+			float cloudX = cloud.transform.localPosition.x, upperX = upper.transform.localPosition.x;
+			play.StartRun();
+			for (int i = 0; i < 20; i++) play.Step();
+			play.Do("wait 1");
+			Assert.True(cloud.transform.localPosition.x < cloudX);
+			Assert.True(upper.transform.localPosition.x < upperX);
+			float playerX = Play.Manager.PlayerObject.transform.position.x;
+			Assert.InRange(Camera.main.transform.position.x, 20f, playerX - 4f + 0.01f);
+
+			tk2dSprite lower = GameObject.Find("MiddleBG").GetComponent<tk2dSprite>();
+			string before = lower.spriteName;
+			Play.Data.nScore = 500;
+			play.Step();
+			Assert.NotEqual(before, lower.spriteName);
+		}
+	}
+}

@@ -83,7 +83,8 @@ namespace Example
 				if (!panel.activeSelf) continue;
 				var sw = new StringWriter();
 				Describe(panel.transform, sw);
-				if (sw.ToString().Length > 0) Out.Write("[" + panel.name + "]\n" + sw);
+				// A panel with a background of its own is on screen even when it holds no text.
+				if (sw.ToString().Length > 0 || panel.GetComponent<UISprite>() != null) Out.Write("[" + panel.name + "]\n" + sw);
 			}
 		}
 

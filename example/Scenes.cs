@@ -143,7 +143,7 @@ namespace Example
 			{ "BonusNumber", "AdsMoviePanle" }, { "BonusCoinNumber", "RewardPanel" }, { "BonusExpNumber", "RewardPanel" }, { "BounusExpObj", "RewardPanel" },
 			{ "BonusRevivalSpr", "RewardPanel" }, { "VideBouns", "AdsMoviePanle" }, { "FreeBouns", "AdsMoviePanle" },
 			{ "RemoveAdsLowPanel", "RemoveAdsPanel" }, { "RemoveAdsHighPanel", "RemoveAdsPanel" }, { "YesNoButton", "ReviewPopup" }, { "ExitOK", "ReviewPopup" }, { "ReviewInfo", "ReviewPopup" },
-			{ "CharacterBuyMoney", "CharacterBuyBtn" }, { "CharacterLockBuyMoney", "CharacterLockBuyBtn" }, { "MainMenuInfo.LvNumber", "CharValue" }, { "MainMenuInfo.ExpNumber", "CharValue" },
+			{ "CharacterBuyMoney", "CharacterBuyBtn" }, { "CharacterLockBuyMoney", "CharacterLockBuyBtn" }, { "LockedInfo", "uiLock" }, { "MainMenuInfo.LvNumber", "CharValue" }, { "MainMenuInfo.ExpNumber", "CharValue" },
 			{ "sprPopupIcon", "objPopup" }, { "txtPopupInfo", "objPopup" },
 		};
 
@@ -302,6 +302,7 @@ namespace Example
 			for (int i = 0; i < 6; i++) uim.InGameUI.LvAddGuage[i] = Kit("LvAddGuage" + i, made["GameUIPanel"].transform);
 			Fill(uim, ui.transform, PlaceOf);
 			uim.MainMenuInfo.ComingSoon.text = "Coming soon";
+			uim.MainMenuInfo.ComingSoon.gameObject.SetActive(false);
 			uim.InGameUI.RevivalObject = made["RevivalObject"];
 
 			GameObject skills = GameObject.Find("SkillManager");
@@ -314,7 +315,7 @@ namespace Example
 			foreach (FieldInfo f in typeof(LanguageManager).GetFields())
 				if (f.FieldType == typeof(GameObject)) With<UILabel>((GameObject)f.GetValue(lm));
 
-			GameObject tutorial = Make("StartTutorial", UIRoot.transform);
+			GameObject tutorial = Kit("StartTutorial", UIRoot.transform);
 			StartTutorial st = With<StartTutorial>(tutorial);
 			st.listTutorial = new GameObject[7];
 			for (int i = 0; i < st.listTutorial.Length; i++) st.listTutorial[i] = Kit("TutorialPage" + i, tutorial.transform);
@@ -322,6 +323,7 @@ namespace Example
 			With<BackKeyMgr>(Make("BackKeyMgr")).TutorialObj = tutorial;
 
 			// The event banners, whose tweens hand on to GameManager when they finish.
+			gm.BoosterCharacter = Kit("BoosterCharacter", null);
 			Fill(gm, UIRoot.transform, f => f == "MiniMapMaskTrs" ? made["GameUIPanel"].transform : null);
 			Camera mini = With<Camera>(gm.mEventModeObj.MiniMapCam);
 			UIViewport vp = With<UIViewport>(gm.mEventModeObj.MiniMapCam);
@@ -331,7 +333,6 @@ namespace Example
 			gm.FeverStartObj.GetComponent<TweenPosition>().AddOnFinished(new EventDelegate(gm, "FinishedFeverPosAni_1"));
 			gm.mEventModeObj.RevivalStartObj.GetComponent<TweenPosition>().AddOnFinished(new EventDelegate(gm, "FinishedRevivalPosAni_1"));
 			gm.mEventModeObj.RelayStartObj.GetComponent<TweenPosition>().AddOnFinished(new EventDelegate(gm, "FinishedRelayPosAni_1"));
-			gm.BoosterCharacter = Kit("BoosterCharacter", null);
 			Fill(booster, booster.transform, f => null);
 			gm.BoosterScript = booster;
 			pc.FeverText = gm.FeverStartObj;
@@ -373,7 +374,7 @@ namespace Example
 			Button(Kit("SkillPopupCancel", skillIcon.objPopup.transform), skillIcon, "onSkillUICancelClick");
 
 			// Popups and overlays start hidden, as saved in the scene.
-			foreach (string n in new[] { "PausePanel", "ExitPanle", "CrossExit", "uiLock", "RemoveAdsPanel", "RewardPanel", "DataPanel", "BuyExpPanel", "LockPopupPanel", "LvPopupPanel", "ReviewPopup", "RevivalObject", "SettingPanel", "objPopup", "GameOverPanel", "GameUIPanel", "OpeningPanel", "uiTutorialBG" })
+			foreach (string n in new[] { "PausePanel", "ExitPanle", "CrossExit", "uiLock", "AdsMoviePanle", "RemoveAdsPanel", "RewardPanel", "DataPanel", "BuyExpPanel", "LockPopupPanel", "LvPopupPanel", "ReviewPopup", "RevivalObject", "SettingPanel", "objPopup", "GameOverPanel", "GameUIPanel", "OpeningPanel", "uiTutorialBG" })
 				made[n].SetActive(false);
 			gm.FeverStartBG.SetActive(false);
 			gm.FeverStartObj.SetActive(false);

@@ -176,8 +176,7 @@ namespace Example
 			GameObject player = Kit("Player", null);
 			MyCharacterController pc = With<MyCharacterController>(player);
 			GameObject lvPrefab = Kit("LvEffectPrefab", null);
-			With<LvEffect>(lvPrefab);
-			lvPrefab.SetActive(false);
+			With<LvEffect>(lvPrefab).fDestroyTime = 0.5f;
 			pc.LvEffectPrefab = lvPrefab;
 			camMove.TargetPlayer = player;
 

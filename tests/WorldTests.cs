@@ -39,8 +39,12 @@ public class WorldTests
 
 			GameObject cloud = GameObject.Find("Cloud0"), upper = GameObject.Find("UpperParent");
 			float cloudX = cloud.transform.localPosition.x, upperX = upper.transform.localPosition.x;
+			Play.Data.g_mapCharacterInfo[GameData.CHAR_ID.GIRL].nDeshLv = 2;
 			play.StartRun();
 			for (int i = 0; i < 20; i++) play.Step();
+			while (!play.Next().StartsWith("Mon")) play.Step();
+			play.Step();
+			Assert.Contains(Engine.AllObjects(), o => o.GetComponent<LvEffect>() != null && o.GetComponent<tk2dSprite>().enabled && o.GetComponent<tk2dSpriteAnimator>().IsPlaying("Effect_Dash"));
 			play.Do("wait 1");
 			Assert.True(cloud.transform.localPosition.x < cloudX);
 			Assert.True(upper.transform.localPosition.x < upperX);

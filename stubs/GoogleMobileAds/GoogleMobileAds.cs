@@ -25,7 +25,7 @@ namespace GoogleMobileAds.Api
 	{
 		public bool IsShown { get; private set; }
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
-		public void LoadAd(AdRequest request) { }
+		public void LoadAd(AdRequest request) { Console.WriteLine("[ads] AdMob set up: banner loaded"); }
 		public void Show() { IsShown = true; Console.WriteLine("[ads] banner shown"); }
 		public void Hide() { IsShown = false; Console.WriteLine("[ads] banner hidden"); }
 	}

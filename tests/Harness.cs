@@ -28,6 +28,7 @@ public class Play : IDisposable
 		PlayGamesPlatform.ResetPlugin();
 		UnityPurchasing.ClearPaidForTest();
 		AndroidJavaObject.Calls.Clear();
+		System.Globalization.CultureInfo.CurrentUICulture = new System.Globalization.CultureInfo("en-US");
 		Console.SetOut(output);
 		Player.Out = output;
 		beforeBoot?.Invoke();

@@ -31,6 +31,7 @@ public class MenuTests
 			Assert.Contains("StartBtn (ui_shop_lock_play)", man);
 			for (int i = 0; i < 5; i++) play.Do("tap CharArrowDownButton");
 			Assert.Contains("( 0 / 40 )", play.Screen());
+			Assert.True(Play.UI.MainMenuInfo.MovieAds.activeSelf);
 			for (int i = 0; i < 3; i++) play.Do("tap CharArrowDownButton");
 			string empty = play.Screen();
 			Assert.Contains("ComingSoon: Coming soon", empty);
@@ -91,6 +92,15 @@ public class MenuTests
 			Assert.Contains("LvNumber: 2/4", s);
 			Assert.Equal(0, Play.User.g_UserDataInfo.nCoinCount);
 			Assert.Equal(2, Play.User.g_UserCharacterInfo[GameData.CHAR_ID.GIRL].nCharacterLV);
+
+			GameData.CharacterAniInfo girl = Play.Data.g_mapCharacterInfo[GameData.CHAR_ID.GIRL];
+			girl.nDeshLv = 3;
+			girl.nAcquireTotalCont = girl._nAcquireLvScore - 200;
+			Play.User.g_UserDataInfo.nCoinCount = 180;
+			play.Do("tap LvButtonExit", "tap PluseBtn", "tap BuyExpBtn");
+			Assert.Contains("LvNumber: 4/4", play.Screen());
+			Assert.False(Play.UI.MainMenuInfo.PluseBtn.activeSelf);
+			Assert.Equal("Girl_Costume_Idle", Play.Data.g_mapCharacterInfo[GameData.CHAR_ID.GIRL].aniIdle);
 		}
 	}
 

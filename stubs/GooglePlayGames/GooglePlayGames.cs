@@ -12,7 +12,6 @@ namespace UnityEngine.SocialPlatforms
 	public interface ILocalUser
 	{
 		bool authenticated { get; }
-		string userName { get; }
 		void Authenticate(Action<bool> callback);
 	}
 }
@@ -84,7 +83,6 @@ namespace GooglePlayGames
 		public readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
 
 		public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
-		public static bool DebugLogEnabled { get; set; }
 
 		/// <summary>A fresh player starts with a fresh plug-in: nobody signed in.</summary>
 		public static void ResetPlugin() { instance = null; }
@@ -94,7 +92,6 @@ namespace GooglePlayGames
 
 		public ILocalUser localUser { get { return this; } }
 		public bool authenticated { get { return signedIn; } }
-		public string userName { get { return signedIn ? "LocalPlayer" : ""; } }
 
 		public void Authenticate(Action<bool> callback)
 		{

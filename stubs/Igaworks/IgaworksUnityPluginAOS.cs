@@ -7,9 +7,8 @@ public class IgaworksUnityPluginAOS
 {
 	public class Common
 	{
-		public static bool InSession { get; private set; }
-		public static void startSession() { InSession = true; Console.WriteLine("[analytics] session started"); }
-		public static void endSession() { InSession = false; Console.WriteLine("[analytics] session ended"); }
+		public static void startSession() { Console.WriteLine("[analytics] session started"); }
+		public static void endSession() { Console.WriteLine("[analytics] session ended"); }
 	}
 }
 }

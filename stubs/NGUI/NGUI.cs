@@ -75,8 +75,6 @@ public abstract class UITweener : MonoBehaviour
 	float factor, delayLeft;
 	bool begun;
 
-	public float tweenFactor { get { return factor; } }
-
 	protected abstract void OnUpdate(float factor);
 
 	public void AddOnFinished(EventDelegate del) { if (!onFinished.Contains(del)) onFinished.Add(del); }

@@ -98,11 +98,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T t) return t;
 			return default(T);
 		}
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
 		public T[] GetComponents<T>()
 		{
 			var list = new List<T>();
@@ -186,8 +181,6 @@ namespace UnityEngine
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component
@@ -228,7 +221,6 @@ namespace UnityEngine
 				if (value != null) value.children.Add(this);
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
@@ -242,11 +234,6 @@ namespace UnityEngine
 		public void Translate(Vector3 translation, Space relativeTo) { Translate(translation); }
 
 		internal Transform Root() { return parentTrs == null ? this : parentTrs.Root(); }
-		public Transform Find(string childName)
-		{
-			foreach (Transform t in children) if (t.name == childName) return t;
-			return null;
-		}
 	}
 
 	public enum Space { World, Self }

@@ -58,7 +58,8 @@ public class RunTests
 			float before = Play.User.g_UserDataInfo.nCoinCount;
 			float earned = Play.Data.nCoin;
 			play.Miss(); play.Do("wait 3");
-			Assert.Equal(Mathf.Floor(before + Mathf.Round((earned + (Play.Data.nCoin - earned)) * 0.1f)), Play.User.g_UserDataInfo.nCoinCount, 3);
+			Assert.True(Mathf.Round(earned * 0.1f) >= 1f);
+			Assert.Equal(Mathf.Floor(before + Mathf.Round(earned * 0.1f)), Play.User.g_UserDataInfo.nCoinCount, 3);
 			play.Do("tap CharShowBtn");
 
 			play.Choose(GameData.CHAR_ID.HERO);

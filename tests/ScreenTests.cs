@@ -148,25 +148,30 @@ public class ScreenTests
 		using (var play = new Play())
 		{
 			RewardManager reward = Singleton<RewardManager>.Instance;
+			// Online, a multiplier is offered through a video; the run is replayed until one is drawn.
+			RewardManager.REWARD_TYPE wanted = Application.internetReachability == NetworkReachability.NotReachable ? RewardManager.REWARD_TYPE.REVIVAL : RewardManager.REWARD_TYPE.MULTIPLY;
 			play.StartRun();
 			GameOver(play, 45);
-			for (int i = 0; i < 15 && reward.GetRewardType() == RewardManager.REWARD_TYPE.EMPTY; i++)
+			for (int i = 0; i < 30 && reward.GetRewardType() != wanted; i++)
 			{
 				play.Do("tap ReStartBtn", "wait 0.5", "tap uiTutorialBG");
 				GameOver(play, 45);
 			}
-			RewardManager.REWARD_TYPE type = reward.GetRewardType();
-			Assert.NotEqual(RewardManager.REWARD_TYPE.EMPTY, type);
+			Assert.Equal(wanted, reward.GetRewardType());
 			float coins = Play.User.g_UserDataInfo.nCoinCount, runCoins = Play.Data.nCoin;
-			string printed = play.Do(Play.UI.AdsMovieUI.VideBouns.activeSelf ? "tap VideBouns" : "tap FreeBouns");
-			Assert.True(reward.bRewardComplite);
-			if (type == RewardManager.REWARD_TYPE.MULTIPLY)
+			if (wanted == RewardManager.REWARD_TYPE.MULTIPLY)
 			{
+				Assert.Contains("MovieCoinNumber: +" + (int)(runCoins * reward.GetRewardMultiply()), play.Screen());
+				Assert.Contains("[ads] Unity Ads video rewardedVideo played to its end", play.Do("tap VideBouns"));
 				Assert.Equal(coins + runCoins * reward.GetRewardMultiply(), Play.User.g_UserDataInfo.nCoinCount, 3);
 				Assert.Equal(Play.User.g_UserDataInfo.nCoinCount, ES2.Load<UserDataInfo>("UserDataInfo").nCoinCount);
 			}
-			if (type == RewardManager.REWARD_TYPE.REVIVAL) Assert.Equal(1, ES2.Load<int>("RevivalItem"));
-			if (type == RewardManager.REWARD_TYPE.RELAY) Assert.Equal(1, ES2.Load<int>("RelayItem"));
+			else
+			{
+				play.Do("tap FreeBouns");
+				Assert.Equal(1, ES2.Load<int>("RevivalItem"));
+			}
+			Assert.True(reward.bRewardComplite);
 		}
 	}
 }

@@ -167,7 +167,7 @@ public class UserData: Singleton<UserData> {
 		}
 		else{
 		
-			// This fills every id from GIRL up to but not including NOCHARACTER, which relies on
+			// This fills every id from GIRL up to but not including END, which relies on
 			// the ids being contiguous.
 			for (GameData.CHAR_ID i = GameData.CHAR_ID.GIRL; i< GameData.CHAR_ID.END; ++i) 
 			{

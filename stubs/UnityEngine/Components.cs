@@ -17,7 +17,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in Engine.Objects())
+				foreach (GameObject go in Engine.AllObjects())
 					if (go.name == "Main Camera" && go.activeInHierarchy && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
 				return null;
 			}

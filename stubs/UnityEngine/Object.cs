@@ -55,7 +55,7 @@ namespace UnityEngine
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in Engine.Objects())
+			foreach (GameObject go in Engine.AllObjects())
 				if (go.activeInHierarchy)
 					foreach (Component c in go.components)
 						if (type.IsInstanceOfType(c)) return c;
@@ -117,7 +117,7 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject go in Engine.Objects())
+			foreach (GameObject go in Engine.AllObjects())
 				if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}

@@ -12,16 +12,16 @@ using Newtonsoft.Json;
 /// </summary>
 public class GPGSMgr : MonoBehaviour {
 
-	const string LEADERBOARD_SCORE = "CgkI0000000000EAIQAQ";
-	const string LEADERBOARD_RELAY = "CgkI0000000000EAIQAg";
-	const string ACHIEVEMENT_CHARACTERS = "CgkI0000000000EAIQAw";
-	const string ACHIEVEMENT_LEVEL = "CgkI0000000000EAIQBA";
-	const string ACHIEVEMENT_GAMES = "CgkI0000000000EAIQBQ";
-	const string SAVE_NAME = "PlayerData";
+	const string strLeaderboardScore = "CgkI0000000000EAIQAQ";
+	const string strLeaderboardRelay = "CgkI0000000000EAIQAg";
+	const string strAchievementCharacters = "CgkI0000000000EAIQAw";
+	const string strAchievementLevel = "CgkI0000000000EAIQBA";
+	const string strAchievementGames = "CgkI0000000000EAIQBQ";
+	const string strSaveName = "PlayerData";
 
 	// 모든 캐릭터(GIRL ~ BRUCE), 최고 레벨 4, 100 게임
-	const int MAX_LEVEL = 4;
-	const int GOAL_GAMES = 100;
+	const int nMaxLevel = 4;
+	const int nGoalGames = 100;
 
 	public void Init(){
 		PlayGamesClientConfiguration config = new PlayGamesClientConfiguration.Builder().EnableSavedGames().Build();
@@ -36,11 +36,11 @@ public class GPGSMgr : MonoBehaviour {
 	}
 
 	public void PostScore(int score){
-		Social.ReportScore(score, LEADERBOARD_SCORE, (bool success) => { Debug.Log("PostScore : " + success); });
+		Social.ReportScore(score, strLeaderboardScore, (bool success) => { Debug.Log("PostScore : " + success); });
 	}
 
 	public void PostRelay(int score){
-		Social.ReportScore(score, LEADERBOARD_RELAY, (bool success) => { Debug.Log("PostRelay : " + success); });
+		Social.ReportScore(score, strLeaderboardRelay, (bool success) => { Debug.Log("PostRelay : " + success); });
 	}
 
 	public void ShowLeaderboard(){
@@ -66,9 +66,9 @@ public class GPGSMgr : MonoBehaviour {
 				nMaxLv = Math.Max(nMaxLv, info.nCharacterLV);
 			}
 		}
-		Social.ReportProgress(ACHIEVEMENT_CHARACTERS, 100.0 * nOwned / nTotal, (bool success) => { });
-		Social.ReportProgress(ACHIEVEMENT_LEVEL, 100.0 * nMaxLv / MAX_LEVEL, (bool success) => { });
-		Social.ReportProgress(ACHIEVEMENT_GAMES, Math.Min(100.0, 100.0 * Singleton<UserData>.Instance.nGameCount / GOAL_GAMES), (bool success) => { });
+		Social.ReportProgress(strAchievementCharacters, 100.0 * nOwned / nTotal, (bool success) => { });
+		Social.ReportProgress(strAchievementLevel, 100.0 * nMaxLv / nMaxLevel, (bool success) => { });
+		Social.ReportProgress(strAchievementGames, Math.Min(100.0, 100.0 * Singleton<UserData>.Instance.nGameCount / nGoalGames), (bool success) => { });
 	}
 
 	/// <summary>
@@ -76,16 +76,11 @@ public class GPGSMgr : MonoBehaviour {
 	/// not signed in, 0 when the service fails and 1 on success.
 	/// </summary>
 	public void saveRestore(SavePlayerData data, bool bLoad, Action<SavePlayerData, int> done){
-		if (!Social.localUser.authenticated) {
-			done(data, -1);
-			return;
-		}
-
 		ISavedGameClient client = PlayGamesPlatform.Instance.SavedGame;
-		client.OpenWithAutomaticConflictResolution(SAVE_NAME, DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime,
+		client.OpenWithAutomaticConflictResolution(strSaveName, DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime,
 			(SavedGameRequestStatus status, ISavedGameMetadata game) => {
 				if (status != SavedGameRequestStatus.Success) {
-					done(data, 0);
+					done(data, status == SavedGameRequestStatus.AuthenticationError ? -1 : 0);
 					return;
 				}
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Relay (friends) mode. The player's other owned characters wait on the route, one every
-/// RELAY_SPACING bridges, and take over the run when the player reaches them.
+/// nRelaySpacing bridges, and take over the run when the player reaches them.
 /// </summary>
 public class RelaySystem : MonoBehaviour
 {
@@ -15,8 +15,7 @@ public class RelaySystem : MonoBehaviour
     }
 
     // The start bridge is index 15, so a relay at bridge 100 is reached at score 85.
-    const int RELAY_SPACING = 100;
-    const int START_BRIDGE = 15;
+    const int nRelaySpacing = 100;
 
     public static List<GameData.CHAR_ID> mRelayCharacterID = new List<GameData.CHAR_ID>();
     public static List<RelayCharacterInfo> mRelayCharacterInfo = new List<RelayCharacterInfo>();
@@ -56,11 +55,11 @@ public class RelaySystem : MonoBehaviour
         {
             RelayCharacterInfo info = new RelayCharacterInfo();
             info.mCharacterID = mRelayCharacterID[i];
-            info.mRelayBrigeIndex = RELAY_SPACING * (i + 1);
+            info.mRelayBrigeIndex = nRelaySpacing * (i + 1);
 
             info.mWaitObject = Instantiate(RelayCharacterPrefab) as GameObject;
             info.mWaitObject.transform.parent = transform;
-            info.mWaitObject.GetComponent<CharacterAcquirement>().nPosIndex = info.mRelayBrigeIndex - START_BRIDGE;
+            info.mWaitObject.GetComponent<CharacterAcquirement>().nPosIndex = info.mRelayBrigeIndex - GameDefines.nStartBridgeIndex;
             info.mWaitObject.GetComponent<tk2dSpriteAnimator>().Play(Singleton<GameData>.Instance.g_mapCharacterInfo[info.mCharacterID].aniIdle);
             info.mWaitObject.SetActive(true);
             mRelayCharacterInfo.Add(info);
@@ -79,7 +78,7 @@ public class RelaySystem : MonoBehaviour
 
     public bool IsRelayPos(int score)
     {
-        return nSelectRelayInfo < mRelayCharacterInfo.Count && score == mRelayCharacterInfo[nSelectRelayInfo].mRelayBrigeIndex - START_BRIDGE;
+        return nSelectRelayInfo < mRelayCharacterInfo.Count && score == mRelayCharacterInfo[nSelectRelayInfo].mRelayBrigeIndex - GameDefines.nStartBridgeIndex;
     }
 
     /// <summary>

@@ -43,9 +43,14 @@ public class ServiceTests
 		}
 		using (var play = new Play())
 		{
+			// Set up again, but nobody signs in.
 			PlayGamesPlatform.ResetPlugin();
+			GameObject.Find("GPGS").GetComponent<GPGSMgr>().Init();
 			play.Do("tap SettingBtn", "tap SaveBtn", "tap DataYesBtn", "wait 1");
 			Assert.Contains("DatatextInfo: Fail to save data.", play.Screen());
+			string progress = Play.UI.SettingButtons.DatatextProgress.text;
+			play.Do("wait 0.5");
+			Assert.Equal(progress, Play.UI.SettingButtons.DatatextProgress.text);
 		}
 	}
 
@@ -137,6 +142,7 @@ public class ServiceTests
 	{
 		using (var play = new Play())
 		{
+			Assert.Contains("[analytics] session started", play.Printed);
 			Assert.Contains("[analytics] session ended", play.Do("pause"));
 			Assert.Contains("[analytics] session started", play.Do("resume"));
 		}

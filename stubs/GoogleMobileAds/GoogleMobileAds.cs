@@ -19,15 +19,14 @@ namespace GoogleMobileAds.Api
 		public static readonly AdSize Banner = new AdSize();
 	}
 
-	public enum AdPosition { Top, Bottom, TopLeft }
+	public enum AdPosition { TopLeft }
 
 	public class BannerView
 	{
-		public bool IsShown { get; private set; }
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
 		public void LoadAd(AdRequest request) { Console.WriteLine("[ads] AdMob set up: banner loaded"); }
-		public void Show() { IsShown = true; Console.WriteLine("[ads] banner shown"); }
-		public void Hide() { IsShown = false; Console.WriteLine("[ads] banner hidden"); }
+		public void Show() { Console.WriteLine("[ads] banner shown"); }
+		public void Hide() { Console.WriteLine("[ads] banner hidden"); }
 	}
 
 	public class InterstitialAd
@@ -45,16 +44,9 @@ namespace GoogleMobileAds.Api
 		}
 	}
 
-	public class Reward : EventArgs
-	{
-		public string Type = "coins";
-		public double Amount = 1;
-	}
+	public class Reward : EventArgs { }
 
-	public class AdFailedToLoadEventArgs : EventArgs
-	{
-		public string Message;
-	}
+	public class AdFailedToLoadEventArgs : EventArgs { }
 
 	public class RewardBasedVideoAd
 	{
@@ -77,7 +69,7 @@ namespace GoogleMobileAds.Api
 
 		public void Show()
 		{
-			if (!loaded) { OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = "not loaded" }); return; }
+			if (!loaded) { OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs()); return; }
 			loaded = false;
 			Console.WriteLine("[ads] rewarded video played to its end");
 			OnAdRewarded?.Invoke(this, new Reward());

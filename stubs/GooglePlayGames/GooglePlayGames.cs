@@ -44,20 +44,18 @@ namespace GooglePlayGames.BasicApi
 
 namespace GooglePlayGames.BasicApi.SavedGame
 {
-	public enum DataSource { ReadCacheOrNetwork, ReadNetworkOnly }
-	public enum ConflictResolutionStrategy { UseLongestPlaytime, UseOriginal, UseUnmerged }
-	public enum SavedGameRequestStatus { Success = 1, TimeoutError = -1, InternalError = -2, AuthenticationError = -3, BadInputError = -4 }
+	public enum DataSource { ReadCacheOrNetwork }
+	public enum ConflictResolutionStrategy { UseLongestPlaytime }
+	public enum SavedGameRequestStatus { Success, InternalError, AuthenticationError }
 
 	public interface ISavedGameMetadata { string Filename { get; } }
 
 	public struct SavedGameMetadataUpdate
 	{
-		public string Description { get; private set; }
 		public class Builder
 		{
-			string description;
-			public Builder WithUpdatedDescription(string d) { description = d; return this; }
-			public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate { Description = description }; }
+			public Builder WithUpdatedDescription(string d) { return this; }
+			public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate(); }
 		}
 	}
 

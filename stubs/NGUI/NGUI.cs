@@ -43,12 +43,9 @@ public class UISlider : UIProgressBar { }
 
 public class UISpriteAnimation : MonoBehaviour
 {
-	public bool isPlaying { get; private set; }
-	public int frame { get; private set; }
-	public void Play() { isPlaying = true; }
-	public void Pause() { isPlaying = false; }
-	public void ResetToBeginning() { frame = 0; }
-	void Update() { if (isPlaying) frame++; }
+	public void Play() { }
+	public void Pause() { }
+	public void ResetToBeginning() { }
 }
 
 public class EventDelegate

@@ -24,10 +24,10 @@ namespace UnityEngine.Purchasing
 		void OnPurchaseFailed(Product i, PurchaseFailureReason p);
 	}
 
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-	public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, UserCancelled, Unknown }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum ProductType { NonConsumable }
+	public enum InitializationFailureReason { }
+	public enum PurchaseFailureReason { PaymentDeclined }
+	public enum PurchaseProcessingResult { Complete }
 
 	public class StandardPurchasingModule : IPurchasingModule
 	{
@@ -132,11 +132,7 @@ namespace UnityEngine.Purchasing
 
 namespace UnityEngine.Purchasing.Security
 {
-	public interface IPurchaseReceipt
-	{
-		string productID { get; }
-		string transactionID { get; }
-	}
+	public interface IPurchaseReceipt { }
 
 	public class IAPSecurityException : Exception
 	{
@@ -153,7 +149,7 @@ namespace UnityEngine.Purchasing.Security
 		readonly string bundleId;
 		public CrossPlatformValidator(byte[] googlePublicKey, byte[] appleRootCert, string appBundleId) { bundleId = appBundleId; }
 
-		class Receipt : IPurchaseReceipt { public string productID { get; set; } public string transactionID { get; set; } }
+		class Receipt : IPurchaseReceipt { }
 
 		public IPurchaseReceipt[] Validate(string unityIAPReceipt)
 		{
@@ -163,7 +159,7 @@ namespace UnityEngine.Purchasing.Security
 				var payload = JsonConvert.DeserializeObject<Dictionary<string, string>>(outer["Payload"]);
 				if (outer["Store"] != "GooglePlay" || payload["packageName"] != bundleId)
 					throw new IAPSecurityException("Receipt is not for " + bundleId);
-				return new IPurchaseReceipt[] { new Receipt { productID = payload["productId"], transactionID = outer["TransactionID"] } };
+				return new IPurchaseReceipt[] { new Receipt() };
 			}
 			catch (IAPSecurityException) { throw; }
 			catch (Exception e) { throw new IAPSecurityException("Malformed receipt: " + e.Message); }

@@ -52,7 +52,6 @@ namespace UnityEngine
 			if (go != null) go.transform.Root().gameObject.keepOnLoad = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in Engine.AllObjects())
@@ -77,7 +76,6 @@ namespace UnityEngine
 			components.Add(trs);
 			Engine.Register(this);
 		}
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return trs; } }
@@ -236,5 +234,5 @@ namespace UnityEngine
 		internal Transform Root() { return parentTrs == null ? this : parentTrs.Root(); }
 	}
 
-	public enum Space { World, Self }
+	public enum Space { Self }
 }

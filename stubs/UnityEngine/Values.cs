@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Vector2
@@ -71,8 +70,8 @@ namespace UnityEngine
 		public static int Range(int min, int max) { return max <= min ? min : rnd.Next(min, max); }
 	}
 
-	public enum KeyCode { None, Escape }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum KeyCode { Escape }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 	public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer }
 	public enum TextureFormat { RGB24 }
 	public enum SystemLanguage { English, Korean, ChineseSimplified, ChineseTraditional, Vietnamese, Indonesian, Thai, Unknown }

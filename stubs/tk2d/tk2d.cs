@@ -11,7 +11,7 @@ public class tk2dBaseSprite : MonoBehaviour
 	public int SortingOrder;
 	public int spriteId;
 
-	public bool SetSprite(string name) { spriteName = name; return true; }
+	public void SetSprite(string name) { spriteName = name; }
 }
 
 public class tk2dSprite : tk2dBaseSprite { }

@@ -140,10 +140,10 @@ namespace Example
 			{ "LvCharacter", "LvPopupPanel" }, { "LvName", "LvPopupPanel" }, { "LvFeedText", "LvPopupPanel" }, { "LvFeedNumber", "LvPopupPanel" }, { "LvCoinSpr", "LvPopupPanel" },
 			{ "WatchingButton", "AdsMoviePanle" }, { "ParentAnispr", "AdsMoviePanle" }, { "RevivalSpr", "AdsMoviePanle" }, { "RelaySpr", "AdsMoviePanle" },
 			{ "SpeechBubbleSpr", "AdsMoviePanle" }, { "BounsCoinSpr", "AdsMoviePanle" }, { "QuestionLabel", "AdsMoviePanle" }, { "MovieCoinNumber", "AdsMoviePanle" },
-			{ "BonusNumber", "AdsMoviePanle" }, { "BonusCoinNumber", "RewardPanel" }, { "BonusExpNumber", "RewardPanel" }, { "BounusExpObj", "RewardPanel" },
+			{ "BonusNumber", "SpeechBubbleSpr" }, { "BonusCoinNumber", "RewardPanel" }, { "BonusExpNumber", "RewardPanel" }, { "BounusExpObj", "RewardPanel" },
 			{ "BonusRevivalSpr", "RewardPanel" }, { "VideBouns", "AdsMoviePanle" }, { "FreeBouns", "AdsMoviePanle" },
 			{ "RemoveAdsLowPanel", "RemoveAdsPanel" }, { "RemoveAdsHighPanel", "RemoveAdsPanel" }, { "YesNoButton", "ReviewPopup" }, { "ExitOK", "ReviewPopup" }, { "ReviewInfo", "ReviewPopup" },
-			{ "CharacterBuyMoney", "CharacterBuyBtn" }, { "CharacterLockBuyMoney", "CharacterLockBuyBtn" }, { "LockedInfo", "uiLock" }, { "MainMenuInfo.LvNumber", "CharValue" }, { "MainMenuInfo.ExpNumber", "CharValue" },
+			{ "CharacterBuyBtn", "uiLock" }, { "CharacterLockBuyBtn", "uiLock" }, { "MovieAds", "uiLock" }, { "CharacterBuyMoney", "CharacterBuyBtn" }, { "CharacterLockBuyMoney", "CharacterLockBuyBtn" }, { "LockedInfo", "uiLock" }, { "MainMenuInfo.LvNumber", "CharValue" }, { "MainMenuInfo.ExpNumber", "CharValue" },
 			{ "sprPopupIcon", "objPopup" }, { "txtPopupInfo", "objPopup" },
 		};
 
@@ -167,6 +167,9 @@ namespace Example
 			Buttons.Clear();
 			UIRoot = Make("UI Root");
 			made["UI Root"] = UIRoot;
+			// NGUI's UI camera, which draws the UI Root in pixels.
+			Camera uiCam = With<Camera>(Make("Camera", UIRoot.transform));
+			uiCam.orthographicSize = Screen.height / 2f;
 
 			// The world: camera, player, shark, bridges, backgrounds, moving objects.
 			GameObject camObj = Make("Main Camera");
@@ -207,9 +210,16 @@ namespace Example
 			StaticGameObjectManager statics = With<StaticGameObjectManager>(background);
 			CloudMove clouds = With<CloudMove>(background);
 			foreach (string n in new[] { "UpperParent", "MiddleParent", "LowerParent" }) made[n] = Make(n, background.transform);
+			// The layout that BackgroundScroll.Reset restores.
+			made["UpperParent"].transform.localPosition = new Vector3(0f, 3.76f, 0f);
+			made["MiddleParent"].transform.localPosition = new Vector3(0f, 1.8f, 0f);
+			made["LowerParent"].transform.localPosition = new Vector3(-4f, 0f, 0f);
 			made["UpperBG"] = Kit("UpperBG", made["UpperParent"].transform);
 			made["MiddleBG"] = Kit("MiddleBG", made["MiddleParent"].transform);
 			made["LowerBG"] = Kit("LowerBG", made["LowerParent"].transform);
+			made["UpperBG"].GetComponent<tk2dSprite>().SetSprite("bg_upper_1");
+			made["MiddleBG"].GetComponent<tk2dSprite>().SetSprite("bg_middle_1");
+			made["LowerBG"].GetComponent<tk2dSprite>().SetSprite("bg_lower_1");
 			statics.arrayStatocUpperObject = new GameObject[4];
 			statics.arrayStatocMiddleObject = new GameObject[4];
 			for (int i = 0; i < 4; i++)
@@ -217,11 +227,16 @@ namespace Example
 				statics.arrayStatocUpperObject[i] = Kit("StaticUpper" + i, made["UpperParent"].transform);
 				statics.arrayStatocMiddleObject[i] = Kit("StaticMiddle" + i, made["MiddleParent"].transform);
 			}
+			statics.arrayStatocUpperObject[0].SetActive(false);
+			statics.arrayStatocMiddleObject[0].transform.localPosition = new Vector3(0f, 1.04f, 0f);
+			statics.arrayStatocMiddleObject[0].GetComponent<tk2dSprite>().SetSprite("Obj_Middle_startbg_1");
 			clouds.CloudBGArray = new[] { Kit("Cloud0", background.transform), Kit("Cloud1", background.transform) };
 			clouds.CloudBGArray[1].transform.localPosition = new Vector3(12.8f, 0f, 0f);
 			bg.UpperParent = made["UpperParent"]; bg.MiddleParent = made["MiddleParent"]; bg.LowerParent = made["LowerParent"];
 			bg.UpperBG = made["UpperBG"]; bg.MiddleBG = made["MiddleBG"]; bg.LowerBG = made["LowerBG"];
 			Fill(bg, background.transform, f => null);
+			bg.UpperTemp.transform.localPosition = new Vector3(0f, 3.76f, 0f);
+			bg.MiddleTemp.transform.localPosition = new Vector3(0f, 1.8f, 0f);
 			Fill(statics, background.transform, f => null);
 
 			GameObject ani = Make("AniObject");
@@ -266,6 +281,7 @@ namespace Example
 				made[n] = Kit(n, UIRoot.transform);
 			made["uiTutorialBG"].transform.parent = made["GameUIPanel"].transform;
 			made["uiLock"].transform.parent = made["CharacterMenuPanel"].transform;
+			made["AdsMoviePanle"].transform.parent = made["GameOverPanel"].transform;
 			made["AttackParent"] = Make("AttackParent", made["GameUIPanel"].transform);
 			made["MoveParent"] = Make("MoveParent", made["GameUIPanel"].transform);
 			GameObject ui = Make("MyUIManager", UIRoot.transform);
@@ -306,17 +322,11 @@ namespace Example
 
 			GameObject skills = GameObject.Find("SkillManager");
 			SkillManager sm = skills.GetComponent<SkillManager>();
-			Fill(sm, made["GameUIPanel"].transform, f => null);
-
-			GameObject lang = Make("LanguageManager", UIRoot.transform);
-			LanguageManager lm = With<LanguageManager>(lang);
-			Fill(lm, lang.transform, PlaceOf);
-			foreach (FieldInfo f in typeof(LanguageManager).GetFields())
-				if (f.FieldType == typeof(GameObject)) With<UILabel>((GameObject)f.GetValue(lm));
+			Fill(sm, made["GameUIPanel"].transform, f => f == "uiSkillText" ? made["uiSkillItem"].transform : null);
 
 			GameObject tutorial = Kit("StartTutorial", UIRoot.transform);
 			StartTutorial st = With<StartTutorial>(tutorial);
-			st.listTutorial = new GameObject[7];
+			st.listTutorial = new GameObject[6];
 			for (int i = 0; i < st.listTutorial.Length; i++) st.listTutorial[i] = Kit("TutorialPage" + i, tutorial.transform);
 			st.SkipBtn = Kit("TutorialSkipBtn", tutorial.transform);
 			With<BackKeyMgr>(Make("BackKeyMgr")).TutorialObj = tutorial;
@@ -326,9 +336,11 @@ namespace Example
 			Fill(gm, UIRoot.transform, f => f == "MiniMapMaskTrs" ? made["GameUIPanel"].transform : null);
 			Camera mini = With<Camera>(gm.mEventModeObj.MiniMapCam);
 			UIViewport vp = With<UIViewport>(gm.mEventModeObj.MiniMapCam);
+			vp.sourceCamera = uiCam;
 			vp.topLeft = Make("MiniMapTopLeft", gm.mEventModeObj.MiniMapMaskTrs).transform;
 			vp.bottomRight = Make("MiniMapBottomRight", gm.mEventModeObj.MiniMapMaskTrs).transform;
-			vp.bottomRight.localPosition = new Vector3(2f, -1f, 0f);
+			vp.topLeft.localPosition = new Vector3(40f, 80f, 0f);
+			vp.bottomRight.localPosition = new Vector3(300f, -80f, 0f);
 			gm.FeverStartObj.GetComponent<TweenPosition>().AddOnFinished(new EventDelegate(gm, "FinishedFeverPosAni_1"));
 			gm.mEventModeObj.RevivalStartObj.GetComponent<TweenPosition>().AddOnFinished(new EventDelegate(gm, "FinishedRevivalPosAni_1"));
 			gm.mEventModeObj.RelayStartObj.GetComponent<TweenPosition>().AddOnFinished(new EventDelegate(gm, "FinishedRelayPosAni_1"));
@@ -336,6 +348,35 @@ namespace Example
 			gm.BoosterScript = booster;
 			pc.FeverText = gm.FeverStartObj;
 			gm.RelaySystemScript = relay;
+
+			// Each X_Obj is the English caption that X_Text replaces; X_Text sits beside it.
+			GameObject lang = Make("LanguageManager", UIRoot.transform);
+			LanguageManager lm = With<LanguageManager>(lang);
+			lm.MainMenu_CharNameObj = uim.MainMenuInfo.Name.gameObject;
+			lm.InGame_AttackBtnObj = uim.InGameUI.AttackBtn;
+			lm.InGame_MoveBtnObj = uim.InGameUI.MoveBtn;
+			lm.InGame_AttackTutoObj = uim.InGameUI.TutorialDash;
+			lm.InGame_MoveTutoObj = uim.InGameUI.TutorialMove;
+			lm.InGame_RevivelItemObj = uim.InGameUI.RevivalItem;
+			lm.InGame_UnLockedPoupObj = uim.PopupUI.LockTitleText.gameObject;
+			lm.InGame_CharNameUnlockPoupObj = uim.PopupUI.LockName.gameObject;
+			lm.InGame_LvUpPoupObj = uim.PopupUI.LvTitleText.gameObject;
+			lm.InGame_CharNameLvUpPoupObj = uim.PopupUI.LvName.gameObject;
+			lm.GameOver_TitleObj = uim.GameOverButtons.TitleSprtie.gameObject;
+			lm.GameOver_BounusExpObj = uim.AdsMovieUI.BounusExpObj;
+			var captionIn = new Dictionary<string, GameObject> {
+				{ "CharMenu_Locked", made["uiLock"] }, { "CharMenu_Watching", made["uiLock"] }, { "CharMenu_Exit", made["ExitPanle"] },
+				{ "InGame_RevivelPoup", made["RevivalObject"] }, { "InGame_RevivalEventTitle", gm.mEventModeObj.RevivalStartObj },
+				{ "RemoveAds_Low", uim.AdsMovieUI.RemoveAdsLowPanel }, { "RemoveAds_High", uim.AdsMovieUI.RemoveAdsHighPanel } };
+			Fill(lm, lang.transform, f =>
+			{
+				f = f.TrimStart('.');
+				if (f.EndsWith("Text")) return ((GameObject)typeof(LanguageManager).GetField(f.Substring(0, f.Length - 4) + "Obj").GetValue(lm)).transform.parent;
+				foreach (var c in captionIn) if (f.StartsWith(c.Key)) return c.Value.transform;
+				return PlaceOf(f);
+			});
+			foreach (FieldInfo f in typeof(LanguageManager).GetFields())
+				if (f.FieldType == typeof(GameObject)) With<UILabel>((GameObject)f.GetValue(lm));
 
 			// Buttons wired by name to their handlers.
 			Button(uim.MainMenuInfo.CharArrowUpButton, uim, "onCharMenuLeftButton");
@@ -377,7 +418,8 @@ namespace Example
 				made[n].SetActive(false);
 			gm.FeverStartBG.SetActive(false);
 			gm.FeverStartObj.SetActive(false);
-			foreach (GameObject b in new[] { gm.mEventModeObj.RevivalStartBG, gm.mEventModeObj.RevivalStartObj, gm.mEventModeObj.RelayStartBG, gm.mEventModeObj.RelayStartObj, gm.ShareArrow, gm.NewBestScore })
+			foreach (GameObject b in new[] { gm.mEventModeObj.RevivalStartBG, gm.mEventModeObj.RevivalStartObj, gm.mEventModeObj.RelayStartBG, gm.mEventModeObj.RelayStartObj, gm.ShareArrow, gm.NewBestScore,
+				uim.InGameUI.ArrowLeft, uim.InGameUI.ArrowRight, uim.InGameUI.FeverBG, uim.GameOverButtons.ExitOK })
 				b.SetActive(false);
 		}
 

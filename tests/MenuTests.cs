@@ -39,7 +39,9 @@ public class MenuTests
 			play.Do("tap StartBtn");
 			Assert.Equal(GameData.SCENE.MAINMENU, Play.Data.eScene);
 			for (int i = 0; i < 9; i++) play.Do("tap CharArrowUpButton");
-			Assert.Contains("StartBtn (ui_shop_button_play)", play.Screen());
+			string girl = play.Screen();
+			Assert.Contains("StartBtn (ui_shop_button_play)", girl);
+			Assert.DoesNotContain("BuyMoney", girl);
 		}
 	}
 

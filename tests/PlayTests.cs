@@ -24,6 +24,7 @@ public class PlayTests
 			Assert.Equal(1, Play.Data.nScore);
 			Assert.Contains("ScoreNumber: 1M", play.Screen());
 			Assert.True(Play.UI.InGameUI.ArrowRight.activeSelf);
+			Assert.False(Play.UI.InGameUI.ArrowLeft.activeSelf);
 		}
 	}
 

@@ -10,6 +10,7 @@ public class RunTests
 		using (var play = new Play())
 		{
 			play.StartRun();
+			Assert.False(Play.UI.InGameUI.FeverBG.activeSelf);
 			while (Play.Data.nScore < 100) { play.Step(); Play.UI.InGameUI.GuageBar.fillAmount = 1f; }
 			play.Do("wait 0.1");
 			Assert.True(Play.Manager.FeverStartObj.activeSelf);
@@ -26,6 +27,7 @@ public class RunTests
 			play.Do("wait 4");
 			Assert.False(Play.Data.bFeverMode);
 			Assert.Equal(gained, Play.Data.nFeverCount);
+			Assert.DoesNotContain("uiSkillText", play.Screen());
 			Assert.True(Play.UI.InGameUI.TimeGuageObj.activeSelf);
 		}
 	}
@@ -150,6 +152,8 @@ public class RunTests
 			play.Do("wait 3");
 			while (Play.Data.nScore < 75) { play.Step(); Play.UI.InGameUI.GuageBar.fillAmount = 1f; }
 			Assert.Equal(new Vector3(-377f, -78f, 0f).x, Play.Manager.mEventModeObj.MiniMapMaskTrs.localPosition.x);
+			Rect mini = Play.Manager.mEventModeObj.MiniMapCam.GetComponent<Camera>().rect;
+			Assert.True(mini.x >= 0f && mini.y >= 0f && mini.x + mini.width <= 1f && mini.y + mini.height <= 1f);
 			while (Play.Data.nScore < 85) { Play.UI.InGameUI.GuageBar.fillAmount = 0.5f; play.Step(); }
 			Assert.Equal(GameData.CHAR_ID.MAN, Play.Data.SelectCharacter);
 			Assert.Equal(SkillManager.SKILL.FeverTimeUp, Singleton<SkillManager>.Instance.mSkill);

@@ -90,6 +90,7 @@ public class ScreenTests
 			play.StartRun();
 			GameOver(play);
 			Assert.True(Play.UI.GameOverButtons.ReviewPopup.activeSelf);
+			Assert.False(Play.UI.GameOverButtons.ExitOK.activeSelf);
 			float coins = Play.User.g_UserDataInfo.nCoinCount;
 			Assert.Contains("[device] open URL https://play.google.com/store/apps/details?id=", play.Do("tap ReviewYesBtn"));
 			Assert.True(ES2.Load<bool>("ReviewWrite"));
@@ -112,6 +113,10 @@ public class ScreenTests
 				Assert.False(lm.CharMenu_BestObj.activeSelf);
 				Assert.True(lm.CharMenu_BestText.gameObject.activeSelf);
 				Assert.NotEqual("", lm.CharMenu_BestText.text);
+				string menu = play.Screen();
+				Assert.Contains("CharMenu_BestText", menu);
+				Assert.DoesNotContain("CharMenu_LockedText", menu);
+				Assert.DoesNotContain("CharMenu_ExitText", menu);
 			}
 			using (var play = new Play(null, () => CultureInfo.CurrentUICulture = new CultureInfo("en-US")))
 			{
@@ -129,9 +134,7 @@ public class ScreenTests
 		using (var play = new Play())
 		{
 			StartTutorial tutorial = GameObject.Find("StartTutorial").GetComponent<StartTutorial>();
-			int shown = 0;
-			for (int i = 0; i < 6; i++) if (tutorial.listTutorial[i].activeSelf) shown++;
-			Assert.Equal(1, shown);
+			Assert.Single(tutorial.listTutorial, page => page.activeSelf);
 			play.Do("tap TutorialSkipBtn");
 			Assert.False(tutorial.gameObject.activeSelf);
 		}
@@ -150,14 +153,23 @@ public class ScreenTests
 			RewardManager reward = Singleton<RewardManager>.Instance;
 			// Online, a multiplier is offered through a video; the run is replayed until one is drawn.
 			RewardManager.REWARD_TYPE wanted = Application.internetReachability == NetworkReachability.NotReachable ? RewardManager.REWARD_TYPE.REVIVAL : RewardManager.REWARD_TYPE.MULTIPLY;
-			play.StartRun();
-			GameOver(play, 45);
-			for (int i = 0; i < 30 && reward.GetRewardType() != wanted; i++)
+			Action draw = () =>
 			{
-				play.Do("tap ReStartBtn", "wait 0.5", "tap uiTutorialBG");
+				play.StartRun();
 				GameOver(play, 45);
-			}
-			Assert.Equal(wanted, reward.GetRewardType());
+				for (int i = 0; i < 30 && reward.GetRewardType() != wanted; i++)
+				{
+					play.Do("tap ReStartBtn", "wait 0.5", "tap uiTutorialBG");
+					GameOver(play, 45);
+				}
+				Assert.Equal(wanted, reward.GetRewardType());
+			};
+			draw();
+			// Left unclaimed, the offer closes with the board.
+			play.Do("tap CharShowBtn");
+			Assert.DoesNotContain("[AdsMoviePanle]", play.Screen());
+			Assert.False(Play.UI.AdsMovieUI.AdsMoviePanle.activeInHierarchy);
+			draw();
 			float coins = Play.User.g_UserDataInfo.nCoinCount, runCoins = Play.Data.nCoin;
 			if (wanted == RewardManager.REWARD_TYPE.MULTIPLY)
 			{

@@ -38,6 +38,10 @@ public class WorldTests
 			Assert.NotEqual(c.r, floor.color.r);
 
 			GameObject cloud = GameObject.Find("Cloud0"), upper = GameObject.Find("UpperParent");
+			// The first run starts from the layout that every later run is reset to.
+			Assert.Equal(3.76f, upper.transform.localPosition.y);
+			Assert.Equal(-4f, GameObject.Find("LowerParent").transform.localPosition.x);
+			Assert.Equal("bg_lower_1", GameObject.Find("LowerBG").GetComponent<tk2dSprite>().spriteName);
 			float cloudX = cloud.transform.localPosition.x, upperX = upper.transform.localPosition.x;
 			Play.Data.g_mapCharacterInfo[GameData.CHAR_ID.GIRL].nDeshLv = 2;
 			play.StartRun();

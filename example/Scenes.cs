@@ -375,8 +375,9 @@ namespace Example
 				foreach (var c in captionIn) if (f.StartsWith(c.Key)) return c.Value.transform;
 				return PlaceOf(f);
 			});
+			// The captions made here are labels (the remove-ads ones get their text from LanguageManager).
 			foreach (FieldInfo f in typeof(LanguageManager).GetFields())
-				if (f.FieldType == typeof(GameObject)) With<UILabel>((GameObject)f.GetValue(lm));
+				if (f.FieldType == typeof(GameObject) && ((GameObject)f.GetValue(lm)).name == f.Name) With<UILabel>((GameObject)f.GetValue(lm));
 
 			// Buttons wired by name to their handlers.
 			Button(uim.MainMenuInfo.CharArrowUpButton, uim, "onCharMenuLeftButton");

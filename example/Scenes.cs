@@ -377,7 +377,7 @@ namespace Example
 			});
 			// The captions made here are labels (the remove-ads ones get their text from LanguageManager).
 			foreach (FieldInfo f in typeof(LanguageManager).GetFields())
-				if (f.FieldType == typeof(GameObject) && ((GameObject)f.GetValue(lm)).name == f.Name) With<UILabel>((GameObject)f.GetValue(lm));
+				if (f.GetValue(lm) is GameObject caption && caption.name == f.Name) With<UILabel>(caption);
 
 			// Buttons wired by name to their handlers.
 			Button(uim.MainMenuInfo.CharArrowUpButton, uim, "onCharMenuLeftButton");

@@ -355,9 +355,9 @@ namespace Example
 			lm.MainMenu_CharNameObj = uim.MainMenuInfo.Name.gameObject;
 			lm.InGame_AttackBtnObj = uim.InGameUI.AttackBtn;
 			lm.InGame_MoveBtnObj = uim.InGameUI.MoveBtn;
-			lm.InGame_AttackTutoObj = uim.InGameUI.TutorialDash;
-			lm.InGame_MoveTutoObj = uim.InGameUI.TutorialMove;
-			lm.InGame_RevivelItemObj = uim.InGameUI.RevivalItem;
+			lm.InGame_AttackTutoObj = Make("InGame_AttackTutoObj", uim.InGameUI.TutorialDash.transform);
+			lm.InGame_MoveTutoObj = Make("InGame_MoveTutoObj", uim.InGameUI.TutorialMove.transform);
+			lm.InGame_RevivelItemObj = Make("InGame_RevivelItemObj", uim.InGameUI.RevivalItem.transform);
 			lm.InGame_UnLockedPoupObj = uim.PopupUI.LockTitleText.gameObject;
 			lm.InGame_CharNameUnlockPoupObj = uim.PopupUI.LockName.gameObject;
 			lm.InGame_LvUpPoupObj = uim.PopupUI.LvTitleText.gameObject;

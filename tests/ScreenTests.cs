@@ -117,6 +117,15 @@ public class ScreenTests
 				Assert.Contains("CharMenu_BestText", menu);
 				Assert.DoesNotContain("CharMenu_LockedText", menu);
 				Assert.DoesNotContain("CharMenu_ExitText", menu);
+				play.StartRun();
+				Assert.DoesNotContain("InGame_RevivelItemText", play.Screen());
+			}
+			using (var play = new Play(null, () => CultureInfo.CurrentUICulture = new CultureInfo("th-TH")))
+			{
+				Play.User.nRevivalItem = 1;
+				play.StartRun();
+				Assert.Contains("InGame_RevivelItemText", play.Screen());
+				Assert.False(MonoSingleton<LanguageManager>.instance.InGame_RevivelItemObj.activeInHierarchy);
 			}
 			using (var play = new Play(null, () => CultureInfo.CurrentUICulture = new CultureInfo("en-US")))
 			{

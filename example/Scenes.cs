@@ -318,7 +318,6 @@ namespace Example
 			Fill(uim, ui.transform, PlaceOf);
 			uim.MainMenuInfo.ComingSoon.text = "Coming soon";
 			uim.MainMenuInfo.ComingSoon.gameObject.SetActive(false);
-			uim.InGameUI.RevivalObject = made["RevivalObject"];
 
 			GameObject skills = GameObject.Find("SkillManager");
 			SkillManager sm = skills.GetComponent<SkillManager>();

@@ -17,7 +17,7 @@ public static class ES2
 
 	public static void Save<TKey, TValue>(Dictionary<TKey, TValue> param, string identifier)
 	{
-		File.WriteAllText(PathOf(identifier), JsonConvert.SerializeObject(param));
+		Save<Dictionary<TKey, TValue>>(param, identifier);
 	}
 
 	public static T Load<T>(string identifier)

@@ -85,23 +85,26 @@ public class Play : IDisposable
 	}
 
 	/// <summary>A correct step: attack a monster, move on anything else.</summary>
-	public void Step()
+	public void Step() { Touch(true); }
+
+	/// <summary>A wrong step: move into a monster, or attack an open tile.</summary>
+	public void Miss() { Touch(false); }
+
+	void Touch(bool correct)
 	{
 		Ready();
 		string next = Next();
-		bool attack = next != "-" && next != "CoinRot";
-		bool left = attack != Data.bSwitchBtn;
+		bool monster = next != "-" && next != "CoinRot";
+		bool left = (monster == correct) != Data.bSwitchBtn;
 		Do(left ? "tap LeftTouch" : "tap RightTouch");
 	}
 
-	/// <summary>A wrong step: move into a monster, or attack an open tile.</summary>
-	public void Miss()
+	/// <summary>Some correct steps, then a miss, and the wait for the game-over board.</summary>
+	public void GameOver(int steps = 0)
 	{
-		Ready();
-		string next = Next();
-		bool attack = next == "-" || next == "CoinRot";
-		bool left = attack != Data.bSwitchBtn;
-		Do(left ? "tap LeftTouch" : "tap RightTouch");
+		for (int i = 0; i < steps; i++) Step();
+		Miss();
+		Do("wait 3");
 	}
 
 	public void Dispose()

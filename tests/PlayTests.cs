@@ -3,12 +3,6 @@ using Xunit;
 
 public class PlayTests
 {
-	static void GameOver(Play play)
-	{
-		play.Miss();
-		play.Do("wait 3");
-	}
-
 	[Fact]
 	public void TheTutorialTapStartsTheRunWithAFirstStep()
 	{
@@ -91,7 +85,7 @@ public class PlayTests
 		{
 			play.StartRun();
 			for (int i = 0; i < 10; i++) play.Step();
-			GameOver(play);
+			play.GameOver();
 			int score = Play.Data.nScore;
 			Assert.True(score >= 11);
 			string s = play.Screen();
@@ -130,7 +124,7 @@ public class PlayTests
 			{
 				if (game == 1) play.StartRun();
 				else play.Do("tap ReStartBtn", "wait 0.5", "tap uiTutorialBG");
-				GameOver(play);
+				play.GameOver();
 				Assert.Equal(game == 10, play.Printed.Contains("[ads] interstitial shown"));
 				// The check runs before this game is counted: four games played before it.
 				Assert.Equal(game == 5, Play.UI.GameOverButtons.ReviewPopup.activeSelf);

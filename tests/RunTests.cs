@@ -41,7 +41,7 @@ public class RunTests
 			play.StartRun();
 			Assert.Equal(SkillManager.SKILL.FeverTimeUp, Singleton<SkillManager>.Instance.mSkill);
 			Assert.Equal(0.2f, Singleton<SkillManager>.Instance.fAddFeverTime, 3);
-			play.Miss(); play.Do("wait 3", "tap CharShowBtn");
+			play.GameOver(); play.Do("tap CharShowBtn");
 
 			play.Choose(GameData.CHAR_ID.NAVY);
 			play.StartRun();
@@ -52,14 +52,14 @@ public class RunTests
 			float gauge = Play.UI.InGameUI.GuageBar.fillAmount;
 			play.Do("wait 0.5");
 			Assert.Equal(gauge, Play.UI.InGameUI.GuageBar.fillAmount);
-			play.Miss(); play.Do("wait 3", "tap CharShowBtn");
+			play.GameOver(); play.Do("tap CharShowBtn");
 
 			play.Choose(GameData.CHAR_ID.FACE);
 			play.StartRun();
 			for (int i = 0; i < 30; i++) play.Step();
 			float before = Play.User.g_UserDataInfo.nCoinCount;
 			float earned = Play.Data.nCoin;
-			play.Miss(); play.Do("wait 3");
+			play.GameOver();
 			Assert.True(Mathf.Round(earned * 0.1f) >= 1f);
 			Assert.Equal(Mathf.Floor(before + Mathf.Round(earned * 0.1f)), Play.User.g_UserDataInfo.nCoinCount, 3);
 			play.Do("tap CharShowBtn");
@@ -86,7 +86,7 @@ public class RunTests
 			play.Do("wait 8");
 			Assert.Equal(200, Play.Data.nScore);
 			Assert.False(Singleton<SkillManager>.Instance.bBooster);
-			play.Miss(); play.Do("wait 3", "tap CharShowBtn");
+			play.GameOver(); play.Do("tap CharShowBtn");
 
 			play.Choose(GameData.CHAR_ID.PANDA);
 			play.Do("tap StartBtn", "wait 0.5");

@@ -7,13 +7,6 @@ using Xunit;
 /// <summary>Settings, pause, back key, review, languages, tutorial popup and the end-of-run reward.</summary>
 public class ScreenTests
 {
-	static void GameOver(Play play, int steps = 3)
-	{
-		for (int i = 0; i < steps; i++) play.Step();
-		play.Miss();
-		play.Do("wait 3");
-	}
-
 	[Fact]
 	public void SettingsPauseAndTheirTogglesAreSaved()
 	{
@@ -41,7 +34,7 @@ public class ScreenTests
 			play.Do("pause");
 			Assert.True(Play.UI.PausePanel.activeSelf);
 			play.Do("tap PauseCancelBtn");
-			GameOver(play);
+			play.GameOver(3);
 			play.Do("tap SettingBtn", "tap HomeBtn");
 			Assert.Equal(GameData.SCENE.MAINMENU, Play.Data.eScene);
 			Assert.Contains("[CharacterMenuPanel]", play.Screen());
@@ -73,7 +66,7 @@ public class ScreenTests
 			Assert.True(Play.UI.PausePanel.activeSelf);
 			play.Do("key Escape");
 			Assert.False(Play.UI.PausePanel.activeSelf);
-			GameOver(play);
+			play.GameOver(3);
 			play.Do("tap RemoveAdsIcon", "key Escape");
 			Assert.False(Play.UI.AdsMovieUI.RemoveAdsPanel.activeSelf);
 			play.Do("key Escape");
@@ -88,7 +81,7 @@ public class ScreenTests
 		{
 			Play.User.nGameCount = 4;
 			play.StartRun();
-			GameOver(play);
+			play.GameOver(3);
 			Assert.True(Play.UI.GameOverButtons.ReviewPopup.activeSelf);
 			Assert.False(Play.UI.GameOverButtons.ExitOK.activeSelf);
 			float coins = Play.User.g_UserDataInfo.nCoinCount;
@@ -165,11 +158,11 @@ public class ScreenTests
 			Action draw = () =>
 			{
 				play.StartRun();
-				GameOver(play, 45);
+				play.GameOver(45);
 				for (int i = 0; i < 30 && reward.GetRewardType() != wanted; i++)
 				{
 					play.Do("tap ReStartBtn", "wait 0.5", "tap uiTutorialBG");
-					GameOver(play, 45);
+					play.GameOver(45);
 				}
 				Assert.Equal(wanted, reward.GetRewardType());
 			};

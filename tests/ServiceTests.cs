@@ -10,9 +10,7 @@ public class ServiceTests
 	static void GameOver(Play play)
 	{
 		play.StartRun();
-		for (int i = 0; i < 3; i++) play.Step();
-		play.Miss();
-		play.Do("wait 3");
+		play.GameOver(3);
 	}
 
 	[Fact]

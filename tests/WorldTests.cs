@@ -16,8 +16,7 @@ public class WorldTests
 			play.StartRun();
 			play.Do("wait 1");
 			Assert.True(ghost.transform.position.x > start);
-			play.Miss();
-			play.Do("wait 3");
+			play.GameOver();
 			var records = (IList)typeof(ShadowManager).GetField("mUserScoreRecord", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ghost);
 			Assert.Single(records);
 			play.Do("tap CharShowBtn");

@@ -412,8 +412,6 @@ public class BackgroundScroll : MonoBehaviour
 			// it is destroyed.
 			TempUpperBG[i].transform.parent = UpperBGArray[i].transform;
 			TempUpperBG[i].transform.localPosition = Vector3.zero;
-            // Each copy is offset by i * 0.1, so copies 0 to 3 shift right by 0 to 0.3.
-            TempUpperBG[i].transform.localPosition += new Vector3(i*0.1f,0f,0f);
             TempUpperBG[i].name = "TempUpperBG_"+i;
             // Sorting order 1 draws the old-look copy above the freshly switched tile during the
             // fade.

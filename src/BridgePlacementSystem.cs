@@ -654,7 +654,7 @@ public class BridgePlacementSystem : MonoBehaviour
 
     void RanddomBrigeType()
     {
-        int nRandIndex = Random.Range(0, listBirgeType.Count - 1);
+        int nRandIndex = Random.Range(0, listBirgeType.Count);
         int[] pIntArray = listBirgeType[nRandIndex];
    
         int nFalseCount = pIntArray[0];

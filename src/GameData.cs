@@ -105,6 +105,7 @@ public class GameData : Singleton<GameData>
             // From level 4 on, every animation name takes the "_Costume" variant, for example
             // "Man_Costume_Idle" instead of "Man_Idle".
             string nCostume = string.Empty;
+            nDeshIndex = -1;
 
             if (deshLv >= 4)
                 nCostume = "_Costume";
@@ -191,7 +192,7 @@ public class GameData : Singleton<GameData>
                 nDeshIndex++;
 
                 // Cycles only through the first nDeshLv entries, never past the three stored
-                // names; the index starts at -1 in the test constructor so the first read gives A.
+                // names; the index starts at -1 in both constructors so the first read gives A.
                 if (nDeshIndex >= nDeshLv || nDeshIndex >= 3)
                     nDeshIndex = 0;
 

@@ -136,11 +136,11 @@ public class GameManager : MonoBehaviour
             nGamePos = Singleton<UserData>.Instance.g_UserDataInfo.nUserBestScore;
         }
 
-        if (Singleton<GameData>.Instance.nBest >= 10 && Singleton<UserData>.Instance.g_UserDataInfo.nUserBestRelayScore >= 10)
+        if (nGamePos >= 10)
         {
             // The marker sits 1.28 units per bridge, offset by the 15 starting bridges. For
-            // example, a best of 40 puts it at x = 70.4. It is only moved when both best values
-            // are at least 10.
+            // example, a best of 40 puts it at x = 70.4. It is only moved when the current mode's
+            // best is at least 10.
             int nPos = (nGamePos + 15);
             NewBestScore.transform.position = new Vector3(1.28f * nPos, 0.955f, 0f);
         }
@@ -261,6 +261,9 @@ public class GameManager : MonoBehaviour
                     if (!Singleton<GameData>.Instance.bSoundOff)
                     {
                         GetComponent<AudioSource>().PlayOneShot(Singleton<SoundData>.Instance.GameOverSound);
+                    }
+                    if (!Singleton<GameData>.Instance.bMusicOff)
+                    {
                         Singleton<MyUIManager>.Instance.AudioBGM.Stop();
                     }
                     break;

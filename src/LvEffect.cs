@@ -37,7 +37,9 @@ public class LvEffect : MonoBehaviour {
 
         trsThis.localPosition = pos;
         // Starting by name lets StopCoroutine(string) stop the coroutine. A second Beginning call
-        // while one is running starts another coroutine that advances the same shared fTotalTime.
+        // while one is running stops it and counts the shared fTotalTime from zero again.
+        StopCoroutine(strCRTBeginning);
+        fTotalTime = 0;
         StartCoroutine(strCRTBeginning);
     }
 

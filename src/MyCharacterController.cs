@@ -300,7 +300,7 @@ public class MyCharacterController : MonoBehaviour {
         // counts from about 0.75 s after the call. With waitTime 0.5, game over starts about 1.25
         // s after the fail frame.
         iTween.MoveBy(gameObject,
-                iTween.Hash("y", transform.position.y - 10.0f, "easeType", iTween.EaseType.easeInBack, "time", 0.25f, "oncomplete",
+                iTween.Hash("y", -10.0f, "easeType", iTween.EaseType.easeInBack, "time", 0.25f, "oncomplete",
                 "onTweenDropEnd", "oncompleteparams", waitTime, "delay", 0.5f));
     }
 

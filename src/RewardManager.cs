@@ -424,6 +424,7 @@ public class RewardManager : Singleton<RewardManager>
         mRewardExp = 0;
         mRewardCoin = 0;
         mRewardReival = 0;
+        mRewardRelay = 0;
         mMultiply = 1;
         mRewardType = REWARD_TYPE.NON;
         mQuestionType = REWARD_QUESTION_TYPE.NON;

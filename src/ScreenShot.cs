@@ -26,6 +26,7 @@ public class ScreenShot : MonoBehaviour
 
         _bytes = new byte[_image.width * _image.height];
         _bytes = _image.EncodeToJPG();
+        Destroy(_image);
         Singleton<NativePluginMgr>.Instance.NativeShare(msg, _bytes);
     
 	}

@@ -103,8 +103,8 @@ public class SkillIcon:MonoBehaviour
         }
         else
         {
-            sprIcon.spriteName = enable;
-            sprPopupIcon.spriteName = enable;
+            sprIcon.spriteName = unable;
+            sprPopupIcon.spriteName = unable;
         }
     }
 

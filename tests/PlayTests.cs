@@ -85,7 +85,10 @@ public class PlayTests
 		{
 			play.StartRun();
 			for (int i = 0; i < 10; i++) play.Step();
+			float y = Play.Manager.PlayerObject.transform.position.y;
 			play.GameOver();
+			// The fail frame drops the character ten units, wherever it stood.
+			Assert.Equal(y - 10f, Play.Manager.PlayerObject.transform.position.y, 3);
 			int score = Play.Data.nScore;
 			Assert.True(score >= 11);
 			string s = play.Screen();

@@ -59,6 +59,23 @@ public class WorldTests
 			Play.Data.nScore = 500;
 			play.Step();
 			Assert.NotEqual(before, lower.spriteName);
+			// The old look fades out exactly over the tiles it covered.
+			for (int i = 0; i < 4; i++) Assert.Equal(Vector3.zero, GameObject.Find("TempUpperBG_" + i).transform.localPosition);
+		}
+	}
+
+	[Fact]
+	public void ATrailReusedBeforeItEndsStillLastsItsTime()
+	{
+		using (var play = new Play())
+		{
+			Play.Data.g_mapCharacterInfo[GameData.CHAR_ID.GIRL].nDeshLv = 3;
+			play.StartRun();
+			// Six pooled trails: the sixth quick step reuses the first, still showing.
+			for (int i = 0; i < 6; i++) play.Step();
+			float x = Play.Manager.PlayerObject.transform.localPosition.x - 2f;
+			play.Do("wait 0.3");
+			Assert.Contains(Engine.AllObjects(), o => o.GetComponent<LvEffect>() != null && o.GetComponent<tk2dSprite>().enabled && System.Math.Abs(o.transform.localPosition.x - x) < 0.01f);
 		}
 	}
 }

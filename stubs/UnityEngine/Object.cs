@@ -194,8 +194,11 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(string methodName)
 		{
 			MethodInfo m = Engine.FindMethod(GetType(), methodName);
-			return StartCoroutine((IEnumerator)m.Invoke(this, new object[m.GetParameters().Length]));
+			Coroutine co = StartCoroutine((IEnumerator)m.Invoke(this, new object[m.GetParameters().Length]));
+			co.method = methodName;
+			return co;
 		}
+		public void StopCoroutine(string methodName) { Engine.StopCoroutinesOf(this, methodName); }
 		public void StopAllCoroutines() { Engine.StopCoroutinesOf(this); }
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -1041,7 +1041,7 @@ public class GameManager : MonoBehaviour
             // is written.
             if (Singleton<UserData>.Instance.nGameCount == 4 || (Singleton<UserData>.Instance.nGameCount % 40 == 0 && Singleton<UserData>.Instance.nGameCount != 0))
             {                
-                Singleton<MyUIManager>.Instance.GameOverButtons.ReviewInfo.text = LanguageData.ConstLocalization.text[53, (int)LanguageData.mLanguageType];
+                Singleton<MyUIManager>.Instance.GameOverButtons.ReviewInfo.text = LanguageData.ConstLocalization.text[(int)LanguageData.LOCALIZATION.WriteReview, (int)LanguageData.mLanguageType];
                 Singleton<MyUIManager>.Instance.GameOverButtons.ReviewPopup.SetActive(true);
             }
         }

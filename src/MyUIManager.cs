@@ -1013,7 +1013,7 @@ public class MyUIManager : Singleton<MyUIManager>
         Vector3 Pos = Singleton<MyUIManager>.Instance.MainMenuInfo.PluseBtn.transform.localPosition;
         Singleton<MyUIManager>.Instance.MainMenuInfo.PluseBtn.transform.localPosition = new Vector3(wExpNumXpos, Pos.y, Pos.z);
 
-        FeverGuage.value = (float)0;
+        FeverGuage.value = 0f;
         // Child index 2 of the fever slider is taken to be its percentage label, so the hierarchy
         // order matters.
         FeverGuage.gameObject.transform.GetChild(2).GetComponent<UILabel>().text = "0%";
@@ -1067,7 +1067,7 @@ public class MyUIManager : Singleton<MyUIManager>
         InGameUI.ExpNumber.text = Singleton<GameData>.Instance.nMonScore.ToString();
         InGameUI.GuageBar.fillAmount = 0.50f;
 
-        FeverGuage.value = (float)0;
+        FeverGuage.value = 0f;
         FeverGuage.gameObject.transform.GetChild(2).GetComponent<UILabel>().text = "0%";
         InGameUI.FeverFaceGuage.fillAmount = GameMgrScript.fFeverGuage;
         InGameUI.FeverGuageBar.fillAmount = GameMgrScript.fFeverGuage;
@@ -2025,12 +2025,12 @@ public class MyUIManager : Singleton<MyUIManager>
     #region Function Using Language
 
     /// <summary>
-    /// English, and the enum's default value, use the character sprites directly. Other languages
+    /// English and Korean use the character sprites directly. Other languages
     /// hand the work to LanguageManager.
     /// </summary>
     private void SetCharacterNameUI(GameData.CHAR_ID charID)
     {
-        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == default(LanguageData.LANGUAGE))
+        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == LanguageData.LANGUAGE.KOREA)
         {
             MainMenuInfo.Name.spriteName = Singleton<GameData>.Instance.g_mapCharacterInfo[Singleton<GameData>.Instance.SelectCharacter].strName;
         }
@@ -2042,7 +2042,7 @@ public class MyUIManager : Singleton<MyUIManager>
 
     private void SetCharacterNameUnlocked(GameData.CHAR_ID charID)
     {
-        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == default(LanguageData.LANGUAGE))
+        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == LanguageData.LANGUAGE.KOREA)
         {
             PopupUI.LockName.spriteName = Singleton<GameData>.Instance.g_mapCharacterInfo[charID].strName;
         }
@@ -2054,7 +2054,7 @@ public class MyUIManager : Singleton<MyUIManager>
 
     private void SetCharacterNameLevelUp(GameData.CHAR_ID charID)
     {
-        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == default(LanguageData.LANGUAGE))
+        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == LanguageData.LANGUAGE.KOREA)
         {
             PopupUI.LvName.spriteName = Singleton<GameData>.Instance.g_mapCharacterInfo[Singleton<GameData>.Instance.SelectCharacter].strName;
         }
@@ -2066,7 +2066,7 @@ public class MyUIManager : Singleton<MyUIManager>
 
     private void SetWatchingAdsUI(bool enable)
     {
-        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == default(LanguageData.LANGUAGE))
+        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == LanguageData.LANGUAGE.KOREA)
         {
             MainMenuInfo.MovieAds.SetActive(enable);
         }
@@ -2080,7 +2080,7 @@ public class MyUIManager : Singleton<MyUIManager>
     {
         AdsMovieUI.BonusExpNumber.transform.gameObject.SetActive(enable);
 
-        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == default(LanguageData.LANGUAGE))
+        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == LanguageData.LANGUAGE.KOREA)
         {
             AdsMovieUI.BounusExpObj.SetActive(enable);
         }
@@ -2092,7 +2092,7 @@ public class MyUIManager : Singleton<MyUIManager>
 
     public void SetGameOverTitle(bool enable)
     {
-        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == default(LanguageData.LANGUAGE))
+        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == LanguageData.LANGUAGE.KOREA)
         {
             GameOverButtons.TitleSprtie.gameObject.SetActive(enable);
         }
@@ -2104,7 +2104,7 @@ public class MyUIManager : Singleton<MyUIManager>
 
     private void SetSwitchButtonUI(bool bswitch)
     {
-        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == default(LanguageData.LANGUAGE))
+        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == LanguageData.LANGUAGE.KOREA)
         {
             if (!bswitch)
             {
@@ -2421,7 +2421,7 @@ public class MyUIManager : Singleton<MyUIManager>
 
         ES2.Save(Singleton<UserData>.Instance.bReviewWrite, "ReviewWrite");
 
-        Singleton<MyUIManager>.Instance.GameOverButtons.ReviewInfo.text = LanguageData.ConstLocalization.text[54, (int)LanguageData.mLanguageType];
+        Singleton<MyUIManager>.Instance.GameOverButtons.ReviewInfo.text = LanguageData.ConstLocalization.text[(int)LanguageData.LOCALIZATION.ThanksReview, (int)LanguageData.mLanguageType];
     }
 
     private void onReviewNoClick()

@@ -92,7 +92,7 @@ public class ShadowManager : Singleton<ShadowManager>
 
         // Example: 100 and 20 give a step of 0.2 s. time is advanced before each add, so the nodes
         // fall at 0.4 s through 20.2 s. destScore 0 adds no nodes, so the run ends immediately.
-        float timeProgress = arrivalTime / (float)destScore;
+        float timeProgress = arrivalTime / destScore;
         float time = timeProgress;
 
         for (int i = 0; i < destScore; i++)

@@ -82,8 +82,8 @@ public class SkillIcon:MonoBehaviour
 
     void SetPos(Vector2 vPos)
     {
-        // A language type of 0 is treated like English.
-        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == 0)
+        // Korean is treated like English.
+        if (LanguageData.mLanguageType == LanguageData.LANGUAGE.ENGLISH || LanguageData.mLanguageType == LanguageData.LANGUAGE.KOREA)
         {
             objIcon.transform.localPosition = vPos;
         }

@@ -109,7 +109,7 @@ public class AdmobManager : MonoBehaviour {
 		{
 			// From the 40th watched video on, the HERO popup is offered after every video until
 			// HERO is acquired.
-			if (Singleton<GameData>.Instance.nMoive >= 40)
+			if (Singleton<GameData>.Instance.nMoive >= GameDefines.nHeroMoiveCount)
 			{
 				var eChar = GameData.CHAR_ID.HERO;
 

@@ -124,8 +124,8 @@ public class BridgePlacementSystem : MonoBehaviour
         // pool 0 after the opening straight.
         UpdateBridge(); UpdateBridge(); UpdateBridge(); 
         // Hides both children of slot 15 in pool 0 while leaving the tile itself active.
-        BunchObjects[0].Bridge[15].transform.GetChild(0).gameObject.SetActive(false);
-        BunchObjects[0].Bridge[15].transform.GetChild(1).gameObject.SetActive(false);
+        BunchObjects[0].Bridge[GameDefines.nStartBridgeIndex].transform.GetChild(0).gameObject.SetActive(false);
+        BunchObjects[0].Bridge[GameDefines.nStartBridgeIndex].transform.GetChild(1).gameObject.SetActive(false);
     }
 
     /// - 초기 다리 만들기
@@ -326,8 +326,8 @@ public class BridgePlacementSystem : MonoBehaviour
         StartBridgePlacement();
 
         UpdateBridge(); UpdateBridge(); UpdateBridge(); 
-        BunchObjects[0].Bridge[15].transform.GetChild(0).gameObject.SetActive(false);
-        BunchObjects[0].Bridge[15].transform.GetChild(1).gameObject.SetActive(false);
+        BunchObjects[0].Bridge[GameDefines.nStartBridgeIndex].transform.GetChild(0).gameObject.SetActive(false);
+        BunchObjects[0].Bridge[GameDefines.nStartBridgeIndex].transform.GetChild(1).gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -571,7 +571,7 @@ public class BridgePlacementSystem : MonoBehaviour
         // monster or plain choice.
         if (BridgeCountTotalIndex == GuageCountTemp)
         {
-            GuageCountTemp = BridgeCountTotalIndex + 20;
+            GuageCountTemp = BridgeCountTotalIndex + GameDefines.nDistanceCoin;
             active = true;
             BunchObjects[_EntriesIndex].Bridge[nCount].transform.GetChild(0).gameObject.SetActive(true);
             BunchObjects[_EntriesIndex].Bridge[nCount].transform.GetChild(1).gameObject.SetActive(true);
@@ -761,7 +761,7 @@ public class BridgePlacementSystem : MonoBehaviour
         }
 
         // Also empties five tiles, 16 to 20 past the selected relay bridge index.
-        int nEnd = RelaySystem.mRelayCharacterInfo[RelaySystem.nSelectRelayInfo].mRelayBrigeIndex + 15;
+        int nEnd = RelaySystem.mRelayCharacterInfo[RelaySystem.nSelectRelayInfo].mRelayBrigeIndex + GameDefines.nStartBridgeIndex;
 		for (int i = 1; i < 6; i++)
         {
             int _OrdinalIndex = (nEnd + i) % 90;

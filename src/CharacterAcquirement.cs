@@ -13,7 +13,7 @@ public class CharacterAcquirement : MonoBehaviour
 	void Start () 
 	{
 		nCountPos = nPosIndex;
-		nCountPos += 15;
+		nCountPos += GameDefines.nStartBridgeIndex;
 		// Sets the character on tile nPosIndex + 15, offset 0.74. Example: nPosIndex 0 gives x =
 		// 1.28 × 15 + 0.74 = 19.94.
 		transform.position = new Vector3 (fBridgeSzieX * nCountPos + 0.74f, 1.85f, 0.0f);

@@ -57,7 +57,7 @@ static class GameDefines  {
     public const float fLVSpeed_3 = 0.97f;
     public const float fLVSpeed_4 = 0.95f;
     // variables
-    public static float fMaxPlayTime = 15f;
+    public static float fMaxPlayTime = fBasicPlayTime;
     /// <summary>
     /// Computed once when the class is first used, so changing fMaxPlayTime later does not update
     /// this; at 15 seconds it is about 0.0667.

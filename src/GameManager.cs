@@ -51,7 +51,7 @@ public class GameManager : MonoBehaviour
     float ScrollSpeed = 0.4f;
     float fDelayTime = 1f;
     bool fFeverFull;
-    int nBridgeIndexPos = 15;
+    int nBridgeIndexPos = GameDefines.nStartBridgeIndex;
 
     public GameObject objShark;          // 상어
     public GameObject BoosterCharacter;  // 부스터 캐릭터
@@ -79,9 +79,6 @@ public class GameManager : MonoBehaviour
         PlayerScript.SetPos(info.vPos);
 
         // 일반 모드 최고 기록
-        int nBestPos = Singleton<GameData>.Instance.nBest;
-        nBestPos += 15;
-
         ShowBestPos();
         
 
@@ -100,7 +97,7 @@ public class GameManager : MonoBehaviour
     public void Init()
     {        
         // 피버 시간 계산
-        fFeverTime = 3f + Singleton<SkillManager>.Instance.fAddFeverTime;
+        fFeverTime = GameDefines.fMaxFeverTime + Singleton<SkillManager>.Instance.fAddFeverTime;
 
         // 릴레이 모드 변경
         if(Singleton<UserData>.Instance.nRelayItem > 0)
@@ -141,7 +138,7 @@ public class GameManager : MonoBehaviour
             // The marker sits 1.28 units per bridge, offset by the 15 starting bridges. For
             // example, a best of 40 puts it at x = 70.4. It is only moved when the current mode's
             // best is at least 10.
-            int nPos = (nGamePos + 15);
+            int nPos = (nGamePos + GameDefines.nStartBridgeIndex);
             NewBestScore.transform.position = new Vector3(1.28f * nPos, 0.955f, 0f);
         }
     }
@@ -333,7 +330,7 @@ public class GameManager : MonoBehaviour
         nTempFeverCount = 0;
         fMaxFeverTime = 0f;
         // Index 15 is the starting bridge; the player is placed on it below.
-        nBridgeIndexPos = 15;
+        nBridgeIndexPos = GameDefines.nStartBridgeIndex;
         fFeverGuage = 0;
         Singleton<GameData>.Instance.nMonScore = 0;
         nBridgeIndexCount = 0;
@@ -347,7 +344,7 @@ public class GameManager : MonoBehaviour
         Singleton<ShadowManager>.Instance.ShaodwActionReset();
 
         fGuagePlayTime = GameDefines.fMaxPlayTime;
-        fFeverTime = 3f + Singleton<SkillManager>.Instance.fAddFeverTime;
+        fFeverTime = GameDefines.fMaxFeverTime + Singleton<SkillManager>.Instance.fAddFeverTime;
 
         CamMove.Reset();
 
@@ -475,7 +472,7 @@ public class GameManager : MonoBehaviour
             info.goWall.GetComponent<TweenPosition>().PlayForward();
             info.goTargetSpr.SetActive(false);
             info.goEffect.GetComponent<EffectCtr>().OffEffectCoroutine();
-            Singleton<MyUIManager>.Instance.InGameUI.GuageBar.fillAmount += 0.13f;
+            Singleton<MyUIManager>.Instance.InGameUI.GuageBar.fillAmount += GameDefines.fAddMoveGuage;
         }
 
         // 행동 가능 체크
@@ -540,9 +537,9 @@ public class GameManager : MonoBehaviour
                     if (Singleton<SkillManager>.Instance.bTimeStop == false && Singleton<SkillManager>.Instance.mSkill == SkillManager.SKILL.TimeStop)
                     {
                         Singleton<SkillManager>.Instance.nMonsterCount++;
-                        Singleton<MyUIManager>.Instance.InGameUI.SkillGugae.fillAmount = Singleton<SkillManager>.Instance.nMonsterCount / 100f;
+                        Singleton<MyUIManager>.Instance.InGameUI.SkillGugae.fillAmount = Singleton<SkillManager>.Instance.nMonsterCount / (float)GameDefines.nTimeStopCount;
                     }
-                    if(Singleton<SkillManager>.Instance.nMonsterCount >= 100)
+                    if(Singleton<SkillManager>.Instance.nMonsterCount >= GameDefines.nTimeStopCount)
                     {
                         Singleton<SkillManager>.Instance.nMonsterCount = 0;
                         StartCoroutine(Singleton<SkillManager>.Instance.IE_TimeStop(Singleton<SkillManager>.Instance.fAddTimeStop));
@@ -558,12 +555,12 @@ public class GameManager : MonoBehaviour
                     Singleton<GameData>.Instance.nFeverCount++;
                     // 0.005 per step means 200 plain steps fill the gauge from 0 to 1. This
                     // matches the forced fever at every multiple of 200 below.
-                    fFeverGuage += 0.005f;
+                    fFeverGuage += GameDefines.fFeverGuageAdd;
                 }
 
                 // Every 200 distance (200, 400, ...) forces a full gauge. GameTime then starts
                 // fever on its next frame. Score 0 is excluded.
-                if (Singleton<GameData>.Instance.nScore % 200 == 0 && Singleton<GameData>.Instance.nScore != 0 && Singleton<SkillManager>.Instance.bBooster == false)
+                if (Singleton<GameData>.Instance.nScore % GameDefines.nMaxFeverConut == 0 && Singleton<GameData>.Instance.nScore != 0 && Singleton<SkillManager>.Instance.bBooster == false)
                 {                    
                     fFeverGuage = 1f;
                     fFeverFull = true;
@@ -585,7 +582,7 @@ public class GameManager : MonoBehaviour
             else // 피버 모드일때
             {
                 nTempFeverCount++;
-                fTempFeverGuage += 0.005f;
+                fTempFeverGuage += GameDefines.fFeverGuageAdd;
             }
 
 
@@ -756,14 +753,14 @@ public class GameManager : MonoBehaviour
                 if (Singleton<SkillManager>.Instance.bBooster == false)
                 {
                     Singleton<GameData>.Instance.nFeverCount++;
-                    fFeverGuage += 0.005f;
+                    fFeverGuage += GameDefines.fFeverGuageAdd;
                 }
 
                 // 릴레이 모드
                 RelayModeProc();
 
                 // 피버 카운팅
-                if (Singleton<GameData>.Instance.nScore % 200 == 0 && Singleton<GameData>.Instance.nScore != 0 && Singleton<SkillManager>.Instance.bBooster == false)
+                if (Singleton<GameData>.Instance.nScore % GameDefines.nMaxFeverConut == 0 && Singleton<GameData>.Instance.nScore != 0 && Singleton<SkillManager>.Instance.bBooster == false)
                 {
                     fFeverGuage = 1f;
                     fFeverFull = true;
@@ -783,7 +780,7 @@ public class GameManager : MonoBehaviour
             else // 피버 모드일때
             {
                 nTempFeverCount++;
-                fTempFeverGuage += 0.005f;
+                fTempFeverGuage += GameDefines.fFeverGuageAdd;
             }
 
             // 거리에 따른 스크롤 체크
@@ -794,7 +791,7 @@ public class GameManager : MonoBehaviour
                 GetComponent<AudioSource>().PlayOneShot(FootSound);
             }
 
-            Singleton<MyUIManager>.Instance.InGameUI.GuageBar.fillAmount += 0.13f;                       
+            Singleton<MyUIManager>.Instance.InGameUI.GuageBar.fillAmount += GameDefines.fAddMoveGuage;                       
 
             nBridgeIndexCount++;
             if (nBridgeIndexCount % 30 == 0)
@@ -864,7 +861,7 @@ public class GameManager : MonoBehaviour
                 // Starts showing the relay object 10 bridges ahead of the relay bridge. The extra
                 // 15 is the starting bridge index, since score counts from index 15. For example,
                 // relay bridge 100 triggers at score 75.
-                if (Singleton<GameData>.Instance.nScore == RelaySystem.mRelayCharacterInfo[RelaySystem.nSelectRelayInfo].mRelayBrigeIndex - 10 - 15)
+                if (Singleton<GameData>.Instance.nScore == RelaySystem.mRelayCharacterInfo[RelaySystem.nSelectRelayInfo].mRelayBrigeIndex - 10 - GameDefines.nStartBridgeIndex)
                 {
                     BridgeSystemScript.RelayStartObject(nBridgeIndexPos, 10, 15);
                     mEventModeObj.MiniMapCam.transform.position = new Vector3(RelaySystemScript.GetRelayObjctPos().x - 3f, 4.3f, -10f);
@@ -907,7 +904,7 @@ public class GameManager : MonoBehaviour
         {
             Singleton<GameData>.Instance.bTouchStop = true;
             Singleton<GameData>.Instance.bEventModeLoading = true;
-            fFeverTime = 3f + Singleton<SkillManager>.Instance.fAddFeverTime;            
+            fFeverTime = GameDefines.fMaxFeverTime + Singleton<SkillManager>.Instance.fAddFeverTime;            
             // Keeps the starting fever length so FeverTime can drain the gauge proportionally.
             fMaxFeverTime = fFeverTime;
             Debug.Log("fFeverTime : " + fFeverTime);
@@ -1283,10 +1280,10 @@ public class GameManager : MonoBehaviour
         // Catches up the fever gauge for the distance run while boosting, since boosted steps add
         // nothing. Only the part past the last multiple of 200 counts. For example, nScore 350
         // gives 150 steps, adding 0.75 to fFeverGauge and 150 to nFeverCount.
-        int remainderScore = Singleton<GameData>.Instance.nScore % 200;
+        int remainderScore = Singleton<GameData>.Instance.nScore % GameDefines.nMaxFeverConut;
         for(int i = 0; i < remainderScore; i++)
         {
-            fFeverGuage += 0.005f;
+            fFeverGuage += GameDefines.fFeverGuageAdd;
             Singleton<GameData>.Instance.nFeverCount++;
         }
 

@@ -264,7 +264,7 @@ public class MyUIManager : Singleton<MyUIManager>
     /// <summary>
     /// Multiplier on the gauge drain. LvGuageBar overwrites it from the selected character's level.
     /// </summary>
-    private float _fLvSpeed             = 1.02f;                                     //증약세가 더해짐(레벨에 따른)
+    private float _fLvSpeed             = GameDefines.fLVSpeed_1;                                     //증약세가 더해짐(레벨에 따른)
 
     public MyCharacterController PlayerScript;
     public BalanceData BalaceDataScript;
@@ -757,9 +757,8 @@ public class MyUIManager : Singleton<MyUIManager>
         // Seeded with one full interval so that the first fever touch is accepted right away.
         fTouchTotalTime = fTouchTime;
 
-        // The displayed price of 180 must match the constant in BuyExpPanelCheck, BuyExpProc and
-        // IsCanPurchaseEXP.
-        MainMenuInfo.BuyExpPrice.text = ((int)180).ToString();
+        // The displayed price is the one BuyExpPanelCheck, BuyExpProc and IsCanPurchaseEXP use.
+        MainMenuInfo.BuyExpPrice.text = GameDefines.nBuyExpPrice.ToString();
 
         // BalanceData must be initialized before mGuageSpeed[0] is read. The gauge starts at half.
         BalaceDataScript.Init();
@@ -831,7 +830,7 @@ public class MyUIManager : Singleton<MyUIManager>
         MainMenuInfo.PluseBtn.transform.localPosition = new Vector3(wExpNumXpos, Pos.y, Pos.z);
 
         // This +200 is the amount BuyExpProc adds.
-        MainMenuInfo.BuyExpAddCount.text = "+" + ((int)200).ToString();
+        MainMenuInfo.BuyExpAddCount.text = "+" + GameDefines.nBuyAddExp.ToString();
 
 
         SetInGameCoinCount(0);
@@ -1146,7 +1145,7 @@ public class MyUIManager : Singleton<MyUIManager>
                 SetWatchingAdsUI(true);
 
                 // Movie unlock progress is shown against a fixed target of 40 views.
-                MainMenuInfo.LockedInfo.text = "                                                                      ( " + Singleton<GameData>.Instance.nMoive + " / " + 40 + " )";
+                MainMenuInfo.LockedInfo.text = "                                                                      ( " + Singleton<GameData>.Instance.nMoive + " / " + GameDefines.nHeroMoiveCount + " )";
             }
             else if (Singleton<GameData>.Instance.g_CharacterAcquireInfo[Singleton<GameData>.Instance.SelectCharacter].eTemrs == GameData.CHAR_TERMS.ONLY_FACEBOOK)
             {
@@ -1272,7 +1271,7 @@ public class MyUIManager : Singleton<MyUIManager>
 
         SetCharacterNameUnlocked(charID);
 
-        PopupUI.LockFeedNumber.text = "+" + ((int)200).ToString();
+        PopupUI.LockFeedNumber.text = "+" + GameDefines.nFeedPostExp.ToString();
 
         // Pushes the level popup character behind this popup. LockButtonExit sets it back to 1.
         PopupUI.LvCharacter.GetComponent<tk2dSprite>().SortingOrder = -1;
@@ -1344,7 +1343,7 @@ public class MyUIManager : Singleton<MyUIManager>
             // 2, and 1/15 ≈ 0.0667 at level 1.
             GameDefines.fMaxPlayTime = 16;
             GameDefines.fGuageBarTime = 1/GameDefines.fMaxPlayTime;
-            _fLvSpeed = 1f;
+            _fLvSpeed = GameDefines.fLVSpeed_2;
         }
         else if (Singleton<GameData>.Instance.g_mapCharacterInfo[Singleton<GameData>.Instance.SelectCharacter].nDeshLv == 3)
         {
@@ -1356,7 +1355,7 @@ public class MyUIManager : Singleton<MyUIManager>
 
             GameDefines.fMaxPlayTime = 17;
             GameDefines.fGuageBarTime = 1/GameDefines.fMaxPlayTime;
-            _fLvSpeed = 0.97f;
+            _fLvSpeed = GameDefines.fLVSpeed_3;
         }
         else if (Singleton<GameData>.Instance.g_mapCharacterInfo[Singleton<GameData>.Instance.SelectCharacter].nDeshLv == 4)
         {
@@ -1370,15 +1369,15 @@ public class MyUIManager : Singleton<MyUIManager>
 
             GameDefines.fMaxPlayTime = 18;
             GameDefines.fGuageBarTime = 1/GameDefines.fMaxPlayTime;
-            _fLvSpeed = 0.95f;
+            _fLvSpeed = GameDefines.fLVSpeed_4;
         }
         else
         {
             InGameUI.GuageBar.width = 472;
 
-            GameDefines.fMaxPlayTime = 15;
+            GameDefines.fMaxPlayTime = GameDefines.fBasicPlayTime;
             GameDefines.fGuageBarTime = 1/GameDefines.fMaxPlayTime;
-            _fLvSpeed = 1.02f;
+            _fLvSpeed = GameDefines.fLVSpeed_1;
         }
     }
 
@@ -1466,7 +1465,7 @@ public class MyUIManager : Singleton<MyUIManager>
                         {
                             Singleton<GameData>.Instance.nPlayAdCount += 1;
                         }
-                        if (Singleton<GameData>.Instance.nPlayAdCount >= 5)
+                        if (Singleton<GameData>.Instance.nPlayAdCount >= GameDefines.nInterstitialCount)
                         {
                             Singleton<GameData>.Instance.nPlayAdCount = 0.0f;
                             AdMob.ShowInterstitialAD();
@@ -1727,7 +1726,7 @@ public class MyUIManager : Singleton<MyUIManager>
     /// </summary>
     private void BuyExpPanelCheck()
     {
-        if (Singleton<UserData>.Instance.g_UserDataInfo.nCoinCount >= 180)
+        if (Singleton<UserData>.Instance.g_UserDataInfo.nCoinCount >= GameDefines.nBuyExpPrice)
         {
             MainMenuInfo.CenBuyExpBtn.SetActive(true);
             MainMenuInfo.CenNotBuyExpBtn.SetActive(false);
@@ -1745,11 +1744,11 @@ public class MyUIManager : Singleton<MyUIManager>
     /// </summary>
     private void BuyExpProc()
     {
-        if (Singleton<UserData>.Instance.g_UserDataInfo.nCoinCount >= 180)
+        if (Singleton<UserData>.Instance.g_UserDataInfo.nCoinCount >= GameDefines.nBuyExpPrice)
         {
             GameData.CHAR_ID curCharID = Singleton<GameData>.Instance.SelectCharacter;
 
-            Singleton<GameData>.Instance.g_mapCharacterInfo[curCharID].nAcquireTotalCont += 200;
+            Singleton<GameData>.Instance.g_mapCharacterInfo[curCharID].nAcquireTotalCont += GameDefines.nBuyAddExp;
             Singleton<UserData>.Instance.g_UserCharacterInfo[curCharID].nGrow = Singleton<GameData>.Instance.g_mapCharacterInfo[curCharID].nAcquireTotalCont;
             if (!Singleton<GameData>.Instance.bSoundOff)
             {
@@ -1760,7 +1759,7 @@ public class MyUIManager : Singleton<MyUIManager>
 
             RenewalCharacterInfo();
 
-            Singleton<UserData>.Instance.g_UserDataInfo.nCoinCount -= 180;
+            Singleton<UserData>.Instance.g_UserDataInfo.nCoinCount -= GameDefines.nBuyExpPrice;
             SetMainMenumCoinCount(Singleton<UserData>.Instance.g_UserDataInfo.nCoinCount);
 
             //Save userData!
@@ -1812,7 +1811,7 @@ public class MyUIManager : Singleton<MyUIManager>
                 PopupUI.LvFeedText.text = "EXP";
 
                 PopupUI.LvCoinSpr.SetActive(false);
-                PopupUI.LvFeedNumber.text = "+" + ((int)200).ToString();
+                PopupUI.LvFeedNumber.text = "+" + GameDefines.nFeedPostExp.ToString();
 
                 // At the level-4 cap, experience is pinned to the last growth threshold
                 // (nGrow[2]), and the popup shows the coin bonus in place of experience.
@@ -1824,7 +1823,7 @@ public class MyUIManager : Singleton<MyUIManager>
                     PopupUI.LvFeedText.text = string.Empty;
 
                     PopupUI.LvCoinSpr.SetActive(true);
-                    PopupUI.LvFeedNumber.text = "+" + ((int)200).ToString();
+                    PopupUI.LvFeedNumber.text = "+" + GameDefines.nFeedPostCoin.ToString();
                 }
                 else
                 {
@@ -1856,7 +1855,7 @@ public class MyUIManager : Singleton<MyUIManager>
 
     private bool IsCanPurchaseEXP()
     {
-        if (Singleton<UserData>.Instance.g_UserDataInfo.nCoinCount >= 180)
+        if (Singleton<UserData>.Instance.g_UserDataInfo.nCoinCount >= GameDefines.nBuyExpPrice)
         {
             return true;
         }

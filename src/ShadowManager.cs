@@ -13,7 +13,7 @@ public class ShadowManager : Singleton<ShadowManager>
         isRunAnimation = true;
         sprAnimator = GetComponent<tk2dSpriteAnimator>();
         sprAnimator.Play(Singleton<GameData>.Instance.g_mapCharacterInfo[Singleton<GameData>.Instance.SelectCharacter].aniIdle);
-        SetPos(BridgeSystemScript.GetPos(15));
+        SetPos(BridgeSystemScript.GetPos(GameDefines.nStartBridgeIndex));
         // Initial target is 100 steps in 20 seconds.
         currentDestinationScore = 100;
         currentArrivalTime = 20.0f;
@@ -143,7 +143,7 @@ public class ShadowManager : Singleton<ShadowManager>
         isRunAnimation = true;
         sprAnimator.Play(Singleton<GameData>.Instance.g_mapCharacterInfo[Singleton<GameData>.Instance.SelectCharacter].aniIdle);
         transform.position = localPos;
-        SetPos(BridgeSystemScript.GetPos(15));
+        SetPos(BridgeSystemScript.GetPos(GameDefines.nStartBridgeIndex));
     }
 
     void SetPos(Vector3 vPos)
@@ -154,7 +154,7 @@ public class ShadowManager : Singleton<ShadowManager>
     void RunShadowCharacter()
     { 
         // The first node lands at x = 1.28 × 16. Each later node moves x by 1.28.
-        SetPos(new Vector2(1.28f * ( 15 + nActionIndex + 1), 1.9f));
+        SetPos(new Vector2(1.28f * ( GameDefines.nStartBridgeIndex + nActionIndex + 1), 1.9f));
 
         // Left and right animations alternate with each step.
         if (bLeftRight)

@@ -69,7 +69,7 @@ public class UnityAdsManaager : Singleton<UnityAdsManaager> {
 		if (!Singleton<UserData> .Instance.g_UserCharacterInfo [GameData.CHAR_ID.HERO].bAcquire) {
 			// HERO is not marked owned here, so the popup shows again after every finished ad from
 			// the 40th on until something else sets bAcquire.
-			if ( Singleton<GameData>.Instance.nMoive >= 40) {
+			if ( Singleton<GameData>.Instance.nMoive >= GameDefines.nHeroMoiveCount) {
 
 				// 팝업
 				GameData.CHAR_ID cardID = GameData.CHAR_ID.HERO;

@@ -206,7 +206,7 @@ public class UserData: Singleton<UserData> {
 		}
 
 
-		if (g_UserDataInfo.nMovieCount >= 40) {
+		if (g_UserDataInfo.nMovieCount >= GameDefines.nHeroMoiveCount) {
 			g_UserCharacterInfo [GameData.CHAR_ID.HERO].bAcquire = true;
 		}
 

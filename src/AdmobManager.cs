@@ -21,8 +21,7 @@ public class AdmobManager : MonoBehaviour {
 	EventAdClose ( object sender, System.EventArgs args )
 	{
 		MonoBehaviour.print ("event ad close!");
-		var tBuider = new AdRequest.Builder ();
-		AdRequest request = tBuider.Build();
+		AdRequest request = new AdRequest.Builder ().Build();
 		// An interstitial shows once, so it reloads on close to be ready for the next
 		// ShowInterstitialAD.
 		interstitial.LoadAd(request);
@@ -52,7 +51,6 @@ public class AdmobManager : MonoBehaviour {
 		interstitial.OnAdClosed += EventAdClose;
     
 
-		var tBuider = new AdRequest.Builder ();
 		interstitial.LoadAd (request);
 
 		bannerView = new BannerView (BannerID, AdSize.Banner, AdPosition.TopLeft);
@@ -111,9 +109,7 @@ public class AdmobManager : MonoBehaviour {
 			// HERO is acquired.
 			if (Singleton<GameData>.Instance.nMoive >= GameDefines.nHeroMoiveCount)
 			{
-				var eChar = GameData.CHAR_ID.HERO;
-
-				Singleton<MyUIManager>.Instance.ShowTakeCharacterPopup(eChar);
+				Singleton<MyUIManager>.Instance.ShowTakeCharacterPopup(GameData.CHAR_ID.HERO);
 			}
 		}
 

@@ -102,7 +102,7 @@ public class BridgePlacementSystem : MonoBehaviour
         GuageCountTemp = 15;
         Singleton<GameData>.Instance.GuageIndex = 0;
         _EntriesIndex = 0;
-        BridgeCountTotalIndex = 0; ;
+        BridgeCountTotalIndex = 0;
         nCount = 0;
         SortingOrder = 15;
 
@@ -355,8 +355,7 @@ public class BridgePlacementSystem : MonoBehaviour
         int _GroupIndex = _OrdinalIndex / 30;
         int _Count = _OrdinalIndex % 30;
 
-        Vector3 vPos = BunchObjects[_GroupIndex].Bridge[_Count].transform.position;
-        tReturn.vPos = vPos;
+        tReturn.vPos = BunchObjects[_GroupIndex].Bridge[_Count].transform.position;
 
         int nRotate = Random.Range(8, 17);
         tReturn.ative = BunchObjects[_GroupIndex].Bridge[_Count].transform.GetChild(0).gameObject.activeSelf;
@@ -598,9 +597,7 @@ public class BridgePlacementSystem : MonoBehaviour
     /// </summary>
     void BridgePlacementType(int randType)
     {
-        int nRandType = randType;
-
-        if (nRandType == 100)
+        if (randType == 100)
         {
             SetBridge(true);
             SetBridge(true);
@@ -643,12 +640,9 @@ public class BridgePlacementSystem : MonoBehaviour
     {
         listBirgeType = new List<int[]>();
 
-        int nCount = bridgeType.Length;
-
-        for (int i = 0; i < nCount; i++)
+        for (int i = 0; i < bridgeType.Length; i++)
         {
-            int[] temp = (int[])bridgeType[i];
-            listBirgeType.Add(temp);
+            listBirgeType.Add((int[])bridgeType[i]);
         }
     }
 

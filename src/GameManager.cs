@@ -720,12 +720,10 @@ public class GameManager : MonoBehaviour
                 // A right tap into a non-coin wall is a blocked move. The index steps back one so
                 // the player walks onto the current bridge again, and true is passed to
                 // PlayerWalk.
-                bool bBridgeResult = bResult;
-                
                 // Coin이 아니라면 Wall 이 다리일때
                 nBridgeIndexPos--;
                 info = BridgeSystemScript.GetBridgePos(nBridgeIndexPos);
-                info.ative = bBridgeResult;
+                info.ative = bResult;
 
                 if (!Singleton<GameData>.Instance.bSoundOff)
                 {

@@ -49,7 +49,6 @@ public class LvEffect : MonoBehaviour {
         while (true)
         {
             fTotalTime += Time.deltaTime;
-            var fAlpha = fTotalTime / fDestroyTime;
             // If fDestroyTime is 0, this is true on the first frame, so the sprite is hidden right
             // away.
             if (fTotalTime > fDestroyTime)

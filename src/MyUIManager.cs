@@ -2334,8 +2334,6 @@ public class MyUIManager : Singleton<MyUIManager>
 
             SettingButtons.DatatextInfo.text = "Load complete";
 
-            SavePlayerData LoadData = data;
-
             //데이터 적용
             UpdateAllUI(data);
         }

@@ -442,7 +442,6 @@ public class RewardManager : Singleton<RewardManager>
     {
         bRewardComplite = false;
         
-        REWARD_TYPE tempType = mRewardType;
         if (!Singleton<GameData>.Instance.bSoundOff)
         {
             GameObject.Find("GameMgr").GetComponent<AudioSource>().PlayOneShot(Singleton<SoundData>.Instance.PopupSound);
@@ -453,7 +452,7 @@ public class RewardManager : Singleton<RewardManager>
         Singleton<MyUIManager>.Instance.AdsMovieUI.BonusRevivalSpr.gameObject.SetActive(false);
         
         // Uses the type chosen by SettingRewardProcs; EMPTY changes nothing except the save below.
-        switch (tempType)
+        switch (mRewardType)
         {
             case REWARD_TYPE.MULTIPLY:
                 // Adds the run's coins times the multiplier. For example, 50 coins at ×3 adds 150.

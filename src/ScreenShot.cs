@@ -24,7 +24,6 @@ public class ScreenShot : MonoBehaviour
         _image.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0, false);
         _image.Apply();
 
-        _bytes = new byte[_image.width * _image.height];
         _bytes = _image.EncodeToJPG();
         Destroy(_image);
         Singleton<NativePluginMgr>.Instance.NativeShare(msg, _bytes);

@@ -72,8 +72,7 @@ public class UnityAdsManaager : Singleton<UnityAdsManaager> {
 			if ( Singleton<GameData>.Instance.nMoive >= GameDefines.nHeroMoiveCount) {
 
 				// 팝업
-				GameData.CHAR_ID cardID = GameData.CHAR_ID.HERO;
-				Singleton<MyUIManager> .Instance.ShowTakeCharacterPopup (cardID);
+				Singleton<MyUIManager> .Instance.ShowTakeCharacterPopup (GameData.CHAR_ID.HERO);
 
 			}
 		}

@@ -479,7 +479,7 @@ public class BackgroundScroll : MonoBehaviour
 			TempLowerBG[i] = Instantiate(LowerBGArray[i]) as GameObject;
 			TempLowerBG[i].transform.parent = LowerBGArray[i].transform;
 			TempLowerBG[i].transform.localPosition = Vector3.zero;
-			TempLowerBG[i].name = "LowerUpperBG_"+i;
+			TempLowerBG[i].name = "TempLowerBG_"+i;
 			TempLowerBG[i].GetComponent<tk2dSprite>().SortingOrder = 4;
 		}
 		

@@ -104,28 +104,28 @@ public class GameData : Singleton<GameData>
         {
             // From level 4 on, every animation name takes the "_Costume" variant, for example
             // "Man_Costume_Idle" instead of "Man_Idle".
-            string nCostume = string.Empty;
+            string strCostume = string.Empty;
             nDeshIndex = -1;
 
             if (deshLv >= 4)
-                nCostume = "_Costume";
+                strCostume = "_Costume";
 
             strName = name;
-            aniLeft = name+nCostume+"_Walk_Left";
-            aniRight = name + nCostume + "_Walk_Right";
-            aniIdle = name + nCostume + "_Idle";
-            aniPhew = name + nCostume + "_Phew";
-            aniFildA = name + nCostume + "_Fail_C";
-            aniFildB = name + nCostume +"_Fail_D";
+            aniLeft = name+strCostume+"_Walk_Left";
+            aniRight = name + strCostume + "_Walk_Right";
+            aniIdle = name + strCostume + "_Idle";
+            aniPhew = name + strCostume + "_Phew";
+            aniFildA = name + strCostume + "_Fail_C";
+            aniFildB = name + strCostume +"_Fail_D";
 
-            aniGet = name + nCostume +"_Get";
-            aniLock = name + nCostume + "_Lock";
-            aniOpening = name + nCostume + "_Opening";
+            aniGet = name + strCostume +"_Get";
+            aniLock = name + strCostume + "_Lock";
+            aniOpening = name + strCostume + "_Opening";
 
             aniDashList = new string[3];
-            aniDashList[0] = name + nCostume + "_Dash_A";
-            aniDashList[1] = name + nCostume + "_Dash_B";
-            aniDashList[2] = name + nCostume + "_Dash_C";
+            aniDashList[0] = name + strCostume + "_Dash_A";
+            aniDashList[1] = name + strCostume + "_Dash_B";
+            aniDashList[2] = name + strCostume + "_Dash_C";
 
             bAcquire = acquire;
             nDeshLv = deshLv;
@@ -278,23 +278,23 @@ public class GameData : Singleton<GameData>
     /// </summary>
     public void SetCostume(ref Dictionary<CHAR_ID, CharacterAniInfo> character, CHAR_ID id)
     {
-        string nCostume = string.Empty;
+        string strCostume = string.Empty;
 
         if (character[id].nDeshLv >= 4)
-            nCostume = "_Costume";
+            strCostume = "_Costume";
 
-        character[id].aniLeft = character[id].strName + nCostume + "_Walk_Left";
-        character[id].aniRight = character[id].strName + nCostume + "_Walk_Right";
-        character[id].aniIdle = character[id].strName + nCostume + "_Idle";
-        character[id].aniPhew = character[id].strName + nCostume + "_Phew";
-        character[id].aniFildA = character[id].strName + nCostume + "_Fail_C";
-        character[id].aniFildB = character[id].strName + nCostume + "_Fail_D";
-        character[id].aniGet = character[id].strName + nCostume + "_Get";
-        character[id].aniLock = character[id].strName + nCostume + "_Lock";
-        character[id].aniOpening = character[id].strName + nCostume + "_Opening";
-        character[id].aniDashList[0] = character[id].strName + nCostume + "_Dash_A";
-        character[id].aniDashList[1] = character[id].strName + nCostume + "_Dash_B";
-        character[id].aniDashList[2] = character[id].strName + nCostume + "_Dash_C";
+        character[id].aniLeft = character[id].strName + strCostume + "_Walk_Left";
+        character[id].aniRight = character[id].strName + strCostume + "_Walk_Right";
+        character[id].aniIdle = character[id].strName + strCostume + "_Idle";
+        character[id].aniPhew = character[id].strName + strCostume + "_Phew";
+        character[id].aniFildA = character[id].strName + strCostume + "_Fail_C";
+        character[id].aniFildB = character[id].strName + strCostume + "_Fail_D";
+        character[id].aniGet = character[id].strName + strCostume + "_Get";
+        character[id].aniLock = character[id].strName + strCostume + "_Lock";
+        character[id].aniOpening = character[id].strName + strCostume + "_Opening";
+        character[id].aniDashList[0] = character[id].strName + strCostume + "_Dash_A";
+        character[id].aniDashList[1] = character[id].strName + strCostume + "_Dash_B";
+        character[id].aniDashList[2] = character[id].strName + strCostume + "_Dash_C";
 
         Debug.Log("_Costume : " + character[id].aniOpening);
     }

@@ -936,22 +936,22 @@ public class GameManager : MonoBehaviour
     /// <summary>
     ///  상어 애니메이션 이벤트 트리거
     /// </summary>
-    /// <param name="arg1"></param>
-    /// <param name="arg2"></param>
-    /// <param name="arg3"></param>
-    void SharkEventTrigger(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2, int arg3)
+    /// <param name="animator"></param>
+    /// <param name="clip"></param>
+    /// <param name="frame"></param>
+    void SharkEventTrigger(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frame)
     {
         // The shark animation frame events sequence the ending: Shark_Die drops the player,
         // Shark_End returns to idle, and Shark_Hide_End deactivates the shark.
-        if (arg2.frames[arg3].eventInfo == "Shark_Die")
+        if (clip.frames[frame].eventInfo == "Shark_Die")
         {
             PlayerScript.CharacterDrop(1f);
         }
-        else if (arg2.frames[arg3].eventInfo == "Shark_End")
+        else if (clip.frames[frame].eventInfo == "Shark_End")
         {
             objShark.GetComponent<tk2dSpriteAnimator>().Play("Obj_Shark_Idle");
         }
-        else if (arg2.frames[arg3].eventInfo == "Shark_Hide_End")
+        else if (clip.frames[frame].eventInfo == "Shark_Hide_End")
         {
             objShark.SetActive(false);
         }

@@ -96,9 +96,9 @@ public class MyCharacterController : MonoBehaviour {
         sprAnimator.Play(Singleton<GameData>.Instance.g_mapCharacterInfo[Singleton<GameData>.Instance.SelectCharacter].aniIdle);
     }
 
-    private void LvEffectEventTrigger(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2, int arg3)
+    private void LvEffectEventTrigger(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frame)
     {
-        if (arg2.frames[arg3].eventInfo == "EffectTrigger")
+        if (clip.frames[frame].eventInfo == "EffectTrigger")
         {
             arrLvEffectObject[LvEffectIndex].SetActive(true);
             LvEffectIndex++;
@@ -136,11 +136,11 @@ public class MyCharacterController : MonoBehaviour {
     /// animator plays. "Fail_Opss" and "Fail_Miss" start the fall; "Fail_End" clears the touch lock
     /// set by a shielded fail, drops the shield and hides the skill item.
     /// </summary>
-    private void FaillEventTrigger(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2, int arg3)
+    private void FaillEventTrigger(tk2dSpriteAnimator animator, tk2dSpriteAnimationClip clip, int frame)
     {
-        if (arg2.frames[arg3].eventInfo == "Fail_Opss") { CharacterDrop(0.5f); }
-        else if (arg2.frames[arg3].eventInfo == "Fail_Miss") { CharacterDrop(0.5f); }
-        else if (arg2.frames[arg3].eventInfo == "Fail_End")
+        if (clip.frames[frame].eventInfo == "Fail_Opss") { CharacterDrop(0.5f); }
+        else if (clip.frames[frame].eventInfo == "Fail_Miss") { CharacterDrop(0.5f); }
+        else if (clip.frames[frame].eventInfo == "Fail_End")
         {
             Singleton<GameData>.Instance.bTouchStop = false;
             Singleton<SkillManager>.Instance.bShield = false;

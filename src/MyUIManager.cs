@@ -396,9 +396,9 @@ public class MyUIManager : Singleton<MyUIManager>
     {
         // Needs an object named "GPGS" in the scene that carries both GPGSMgr and AdmobManager.
         // Without it, the calls below fail.
-        GameObject wkTemp = GameObject.Find("GPGS");
-        GPGS = wkTemp.GetComponent<GPGSMgr>();
-        AdMob = wkTemp.GetComponent<AdmobManager>();
+        GameObject GPGSObj = GameObject.Find("GPGS");
+        GPGS = GPGSObj.GetComponent<GPGSMgr>();
+        AdMob = GPGSObj.GetComponent<AdmobManager>();
 
         // This is the only handler added with +=. The rest replace any earlier delegate with =.
         UIEventListener.Get(MainMenuInfo.StartBtn).onClick += onGameStart;

@@ -101,8 +101,8 @@ public class RewardManager : Singleton<RewardManager>
 	// Use this for initialization
 	public void Init () 
     {
-        GameObject ADs = GameObject.Find("GPGS");
-        AdMob = ADs.GetComponent<AdmobManager>();
+        GameObject GPGSObj = GameObject.Find("GPGS");
+        AdMob = GPGSObj.GetComponent<AdmobManager>();
 	}
 
     public REWARD_TYPE GetRewardType()

@@ -289,19 +289,19 @@ public class RewardManager : Singleton<RewardManager>
     //곱하기, 부활 (배열의 개수를 정의)
     void SetProbability(int perMultiply, int perQuestion, int perRevival)
     {
-        // Entries 1 and 3 are cast straight to REWARD_TYPE, meaning MULTIPLY and REVIVAL. For
-        // example, SetProbability(3, x, 1) builds [1,1,1,3], which gives multiply a 3/4 chance.
+        // Entries are REWARD_TYPE values, which GetRandomRewardType casts back. For example,
+        // SetProbability(3, x, 1) builds three MULTIPLY and one REVIVAL, a 3/4 chance of multiply.
         // perQuestion adds no entries.
         arrPercent.Clear();
 
         for (int i = 0; i < perMultiply; i++)
         {
-            arrPercent.Add(1);
+            arrPercent.Add((int)REWARD_TYPE.MULTIPLY);
         }
 
         for (int i = 0; i < perRevival; i++)
         {
-            arrPercent.Add(3);
+            arrPercent.Add((int)REWARD_TYPE.REVIVAL);
         }
     }
 

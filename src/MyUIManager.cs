@@ -2024,8 +2024,8 @@ public class MyUIManager : Singleton<MyUIManager>
     #region Function Using Language
 
     /// <summary>
-    /// English and Korean use the character sprites directly. Other languages
-    /// hand the work to LanguageManager.
+    /// English and Korean use the character sprites directly. Other languages hand the work to
+    /// LanguageManager.
     /// </summary>
     private void SetCharacterNameUI(GameData.CHAR_ID charID)
     {
